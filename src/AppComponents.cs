@@ -108,7 +108,7 @@ namespace NorleVio
                     // instance.
                     channel = new IpcChannel(channelName);
                 }
-                catch (RemotingException)
+                catch (Exception e) when (e is RemotingException || e is TargetInvocationException)
                 {
                     usedChannelName = channelName;
                     break;
@@ -118,12 +118,12 @@ namespace NorleVio
             // No name was taken: this process becomes the server and keeps running.
             if (usedChannelName == "" && channel != null)
             {
-                ChannelServices.RegisterChannel(channel, true);
+                ChannelServices.RegisterChannel(channel, false);
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteObject), "Restarter", WellKnownObjectMode.Singleton);
                 return;
             }
 
-            ChannelServices.RegisterChannel(new IpcChannel(), true);
+            ChannelServices.RegisterChannel(new IpcChannel(), false);
             // Connects as a client to the running copy's Restarter object.
             RemotingConfiguration.RegisterWellKnownClientType(new WellKnownClientTypeEntry(typeof(RemoteObject), "ipc://" + usedChannelName + "/Restarter"));
 

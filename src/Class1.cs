@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using NorleVio.Data;
 using NorleVio.Infrastructure.I18n;
 using NorleVio.Infrastructure.Logging;
 
@@ -120,7 +119,7 @@ namespace NorleVio
         // Updating active transfer progression
         bool RaiseActiveTransferProgressionChangedEvent(string progression);
         //Updating active zip progression
-        bool RaiseActiveZipProgressionChangedEvent(string progression);
+        bool RaiseActiveZipProgressionChangedEvent(string progressionPercentage);
 
         /// <summary>
         /// Register a new file to be transfered

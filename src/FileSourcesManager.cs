@@ -5,10 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using NorleVio.Helpers;
-using NorleVio.Infrastructure.DI;
 using NorleVio.Infrastructure.Logging;
 using NorleVio.Infrastructure.Settings;
-using NorleVio.Properties;
 
 namespace NorleVio
 {
@@ -113,7 +111,7 @@ namespace NorleVio
                         fileSourcesManagerLogger.Log(LogType.Info, string.Format("rafraichissement de la source aprés la modification des user/pass."));
                         // The new credentials are written back to local settings only in intranet
                         // mode.
-                        if (Program.appMode == AppMode.intranet)
+                        if (Program.appMode == Program.AppRunningMode.intranet)
                         {
                             this.SaveSourceToSettings(source);
                         }
@@ -874,7 +872,7 @@ namespace NorleVio
                         {
                             // bon peut etre que c'est l'ancienne clef de crypt
                             source.Password = SecurityHelper.Decrypt(sourceSettings.TryGetValue("Crypt_Pass", ""), "old");
-                            if (Program.appMode == AppMode.intranet)
+                            if (Program.appMode == Program.AppRunningMode.intranet)
                             {
                                 if (String.IsNullOrEmpty(source.Password))
                                 {
@@ -895,7 +893,7 @@ namespace NorleVio
                     {
                         // In intranet mode the older value is deleted once read, so the migration
                         // runs only once.
-                        if (Program.appMode == AppMode.intranet && !String.IsNullOrEmpty(sourceSettings.TryGetValue("Crypt_Pass", null)))
+                        if (Program.appMode == Program.AppRunningMode.intranet && !String.IsNullOrEmpty(sourceSettings.TryGetValue("Crypt_Pass", null)))
                         {
                                 sourceSettings.DeleteValue("Crypt_Pass");
                         }

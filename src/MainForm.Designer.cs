@@ -15,12 +15,12 @@ namespace NorleVio {
         System.Windows.Forms.Panel contentSection;
         ZeenTabControl contentTabs;
         System.Windows.Forms.TabPage transfersTab;
-        NorleVio.Controls.ViewPendingTransfersControl viewTransfersCtrl;
+        NorleVio.Controls.NorlevioTransferts viewTransfersCtrl;
         System.Windows.Forms.TabPage watchesTab;
         NorleVio.Controls.ManageFileSourcesControl manageWatchSourcesCtrl;
         System.Windows.Forms.TabPage logoutTab;
         System.Windows.Forms.TableLayoutPanel logoutTabLayout;
-        NorleVio.Controls.LoginControl loginCtrl;
+        NorleVio.Controls.NorlevioLoginIn loginCtrl;
         ZeenTabButton showWatchSourcesBtn;
         ZeenTabButton showTransfersBtn;
         System.Windows.Forms.TableLayoutPanel tabButtonsSectionLayout;
@@ -57,10 +57,10 @@ namespace NorleVio {
             this.watchesTab = new System.Windows.Forms.TabPage();
             this.manageWatchSourcesCtrl = new NorleVio.Controls.ManageFileSourcesControl();
             this.transfersTab = new System.Windows.Forms.TabPage();
-            this.viewTransfersCtrl = new NorleVio.Controls.ViewPendingTransfersControl();
+            this.viewTransfersCtrl = new NorleVio.Controls.NorlevioTransferts();
             this.logoutTab = new System.Windows.Forms.TabPage();
             this.logoutTabLayout = new System.Windows.Forms.TableLayoutPanel();
-            this.loginCtrl = new NorleVio.Controls.LoginControl();
+            this.loginCtrl = new NorleVio.Controls.NorlevioLoginIn();
             this.emptyTab = new System.Windows.Forms.TabPage();
             this.mainRootLayout.SuspendLayout();
             this.titleSection.SuspendLayout();

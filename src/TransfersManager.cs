@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using System.IO;
 using System.Reflection;
 using NorleVio.Infrastructure.Logging;
-using NorleVio.Wizards;
 using NorleVio;
 using NorleVio.Helpers;
 using Ionic.Zip;
@@ -626,7 +625,7 @@ namespace NorleVio
         /// Same contract as RaiseActiveTransferProgressionChangedEvent, but used during zipping.
         /// The progress text is suffixed with "; zip file :" instead of "; transfer file :".
         /// </summary>
-        public Boolean RaiseActiveZipProgressionChangedEvent(String progression)
+        public Boolean RaiseActiveZipProgressionChangedEvent(String progressionPercentage)
         {
 
             using (AppComponents.TransfersLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
@@ -648,7 +647,7 @@ namespace NorleVio
                 }
 
                 if (TransferProgressionChanged != null)
-                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, progression + "; zip file :"));
+                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, progressionPercentage + "; zip file :"));
 
                 return true;
             }

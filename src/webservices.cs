@@ -318,7 +318,7 @@ namespace NorleVio
 	internal static class Program
 	{
 
-		public enum AppRunningMode { Normal=0, NoInterface=1, Invisible=2}
+		public enum AppRunningMode { Normal=0, NoInterface=1, Invisible=2, updatedatabase, intranet}
 
 		public static AppRunningMode appMode = AppRunningMode.Normal;
 

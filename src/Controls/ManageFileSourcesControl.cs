@@ -113,7 +113,7 @@ namespace NorleVio.Controls
                 control.QueryLogOut += OnLogOutRequested;
                 control.Source = source;
                 // New sources open for editing, while loaded ones start read-only.
-                control.SetMode(isNew ? EditionMode.Addition : EditionMode.Readonly);
+                control.SetMode(isNew ? EditionMode.Create : EditionMode.View);
                 control.SourceUpdated += OnManagedSourceUpdated;
                 control.SourceDeleted += OnManagedSourceDeleted;
                 AppComponents.FileSourcesMgr.SourceRefresh += control.OnManagedSourceRefresh;

@@ -2,7 +2,7 @@
 
 namespace NorleVio.Controls
 {
-    using AppComponents;
+    using static NorleVio.AppComponents;
 
     using System;
     using System.Windows.Forms;

@@ -34,6 +34,25 @@ namespace NorleVio.Controls
         public event EventHandler<EventArgs> eventSwitchIn;
         public event EventHandler<EventArgs> eventSwitchProxy;
         public event EventHandler<EventArgs> eventSwitchArmoire;
+        public event EventHandler LoggedIn;
+
+        public string User
+        {
+            get { return this.AdresseTextbox.Text; }
+            set { this.AdresseTextbox.Text = value; }
+        }
+
+        public string Password
+        {
+            get { return this.MotDePasseTextBox.Text; }
+            set { this.MotDePasseTextBox.Text = value; }
+        }
+
+        public bool MustRememberCredentials
+        {
+            get { return this.BoutonSeRappeler.Checked; }
+            set { this.BoutonSeRappeler.Checked = value; }
+        }
 
         public NorlevioLoginIn()
         {
@@ -46,6 +65,7 @@ namespace NorleVio.Controls
             {
                 if (this.LogIn())
                 {
+                    this.LoggedIn?.Invoke(this, EventArgs.Empty);
                     // The next screen is raised only after a successful LogIn. Subscribers get
                     // null event args.
                     if (this.eventSwitchIn != null)
@@ -54,6 +74,11 @@ namespace NorleVio.Controls
                     }
                 }
             }
+        }
+
+        public void OnLoginBtnClicked(object sender, EventArgs e)
+        {
+            this.BoutonConnexion_Click(sender, e);
         }
 
         private void BoutonSettings_Click(object sender, EventArgs e)

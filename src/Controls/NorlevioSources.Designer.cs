@@ -1,4 +1,3 @@
-using NorleVio.Properties;
 
 namespace NorleVio.Controls
 {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using NorleVio.Helpers;
 using NorleVio.Infrastructure.Logging;
-using NorleVio.Properties;
 
 namespace NorleVio.Controls
 {

@@ -486,8 +486,8 @@ namespace NorleVio.Controls
             BatchDeleteEnded -= DisplayMessageBox;
 
             string save_session = ((EventMessageBoxArgs)e).save_session;
-            // Starting a process on a directory path opens that folder in the Windows shell.
-            Process.Start(save_session);
+            // The folder is opened in the file manager, as the other views do.
+            Process.Start("explorer.exe", "\"" + save_session + "\"");
 
             // The "[dir]" placeholder in the localized text is replaced with the session folder
             // path.

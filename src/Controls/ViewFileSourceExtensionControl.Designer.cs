@@ -55,7 +55,7 @@ namespace NorleVio.Controls {
             // 
             // PictureBoxExtension
             // 
-            this.PictureBoxExtension.Image = global::NorleVio.Properties.Resources.extension;
+            this.PictureBoxExtension.Image = global::NorleVio.Resources.extension;
             this.PictureBoxExtension.Location = new System.Drawing.Point(0, 0);
             this.PictureBoxExtension.Margin = new System.Windows.Forms.Padding(0);
             this.PictureBoxExtension.Name = "PictureBoxExtension";
@@ -67,7 +67,7 @@ namespace NorleVio.Controls {
             // 
             this.PictureBoxDelExtension.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.PictureBoxDelExtension.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.PictureBoxDelExtension.Image = global::NorleVio.Properties.Resources.Bouton_Poubelle;
+            this.PictureBoxDelExtension.Image = global::NorleVio.Resources.Bouton_Poubelle;
             this.PictureBoxDelExtension.Location = new System.Drawing.Point(448, 0);
             this.PictureBoxDelExtension.Margin = new System.Windows.Forms.Padding(0);
             this.PictureBoxDelExtension.Name = "PictureBoxDelExtension";

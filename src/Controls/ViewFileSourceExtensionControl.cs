@@ -1,8 +1,7 @@
-using AppComponents;
+using static NorleVio.AppComponents;
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using NorleVio.DataModel;
 using NorleVio.Helpers;
 using NorleVio.Infrastructure.Logging;
 

@@ -1,12 +1,11 @@
 namespace NorleVio.Forms
 {
-    using AppComponents;
+    using static NorleVio.AppComponents;
     using Infrastructure.Logging;
     using System;
     using System.Drawing;
     using System.Reflection;
     using System.Windows.Forms;
-    using NorleVio.Properties;
     using Controls;
     using NorleVio.Helpers;
 
@@ -21,8 +20,11 @@ namespace NorleVio.Forms
             this.InitializeComponent();
 
             // Force new scale factor to remove blur effect when closen on a monitor with a different dpi than the previous one
+            // Inside a layout suspension, as Mono otherwise rescales at the first of these two lines.
+            this.SuspendLayout();
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
+            this.ResumeLayout(false);
         }
 
         public event EventHandler<EventArgs> QueryTransfertsLoad;

@@ -10,7 +10,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-using AppComponents;
+using static NorleVio.AppComponents;
 
 using Ionic.Zip;
 
@@ -139,7 +139,7 @@ namespace NorleVio.Helpers
             return ((File.GetAttributes(path: filePath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly);
         }
 
-        public static bool IsFileHidden(string filePath)
+        public static bool IsFileHidden(this string filePath)
         {
             return ((File.GetAttributes(path: filePath) & FileAttributes.Hidden) == FileAttributes.Hidden);
         }
@@ -169,7 +169,7 @@ namespace NorleVio.Helpers
 
                     try
                     {
-                        zipFile.Save(zipFileName: destZipFilePath);
+                        zipFile.Save(destZipFilePath);
                     }
                     catch (System.IO.FileNotFoundException fnfe)
                     {
@@ -196,7 +196,7 @@ namespace NorleVio.Helpers
             }
         }
 
-        public static IEnumerable<FileInfo> GetAllDescendantFilesIn(string rootPath, bool test)
+        public static IEnumerable<FileInfo> GetAllDescendantFilesIn(this string rootPath, bool test)
         {
             FileInfo fileInfo;
             using (ILoggerInstance logger = FileSourcesManagerLogger.GetInstance(type: LogType.Info, methodBase: MethodBase.GetCurrentMethod()))

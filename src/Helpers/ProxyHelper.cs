@@ -3,7 +3,7 @@ using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using AppComponents;
+using static NorleVio.AppComponents;
 
 using NorleVio.Infrastructure.Logging;
 

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 
-using AppComponents;
+using static NorleVio.AppComponents;
 
 using SHA3.Net;
 

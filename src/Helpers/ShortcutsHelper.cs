@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-using AppComponents;
+using static NorleVio.AppComponents;
 
 using IWshRuntimeLibrary;
 

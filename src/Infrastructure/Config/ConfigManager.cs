@@ -273,7 +273,7 @@ namespace NorleVio.Infrastructure.Config
                             this.CurrentUserPassword = SecurityHelper.Decrypt(settings.TryGetValue("NorleVio_Transfert_Interactif_Crypt_Pass", ""), "old");
                             // Only in updatedatabase mode is the store changed: the old value is
                             // moved into "Crypted_Pass" and the old keys are deleted.
-                            if (Program.appMode == Program.AppMode.updatedatabase)
+                            if (Program.appMode == Program.AppRunningMode.updatedatabase)
                             {
                                 if (string.IsNullOrEmpty(this.CurrentUserPassword))
                                 {
@@ -289,7 +289,7 @@ namespace NorleVio.Infrastructure.Config
                                 }
                             }
                         }
-                        if (Program.appMode == Program.AppMode.updatedatabase)
+                        if (Program.appMode == Program.AppRunningMode.updatedatabase)
                         {
                             settings.DeleteValue("NorleVio_Transfert_Interactif_Hash_Pass");
                             settings.DeleteValue("NorleVio_Transfert_Interactif_Crypt_Pass");
@@ -380,7 +380,7 @@ namespace NorleVio.Infrastructure.Config
                         {
                             this.ProxyPassword =
                                 SecurityHelper.Decrypt(settings.TryGetValue("ProxyPass", ""), "old");
-                            if (Program.appMode == Program.AppMode.updatedatabase)
+                            if (Program.appMode == Program.AppRunningMode.updatedatabase)
                             {
                                 // J'AI MIS ENCRYPT QUAND-MEME POUR CREER "Crypted_Pass" :
                                 if (string.IsNullOrEmpty(this.ProxyPassword))
@@ -395,7 +395,7 @@ namespace NorleVio.Infrastructure.Config
                         }
                     }
                     catch (Exception) { this.ProxyPassword = ""; }
-                    if (Program.appMode == Program.AppMode.updatedatabase)
+                    if (Program.appMode == Program.AppRunningMode.updatedatabase)
                     {
                         settings.DeleteValue("ProxyPass");
                     }

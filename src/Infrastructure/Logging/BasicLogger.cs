@@ -26,9 +26,9 @@ namespace NorleVio.Infrastructure.Logging
         /// <summary>
         /// Only the method name is used, so overloads of one method produce identical entries.
         /// </summary>
-        public ILoggerInstance GetInstance(LogType level, MethodBase currentFunction)
+        public ILoggerInstance GetInstance(LogType type, MethodBase methodBase)
         {
-            return GetInstance(level, currentFunction.Name);
+            return GetInstance(type, methodBase.Name);
         }
 
         public void Trace(LogType level, string functionName, string message)
@@ -80,9 +80,9 @@ namespace NorleVio.Infrastructure.Logging
                 _logger.Log(type, _functionName, message);
             }
 
-            public void Log(LogType type, Exception ex, string additionalMessage = null)
+            public void Log(LogType type, Exception e, string additionalMessage = null)
             {
-                _logger.Log(type, _functionName, ex, additionalMessage);
+                _logger.Log(type, _functionName, e, additionalMessage);
             }
         }
     }

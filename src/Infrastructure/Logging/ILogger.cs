@@ -18,9 +18,9 @@ namespace NorleVio.Infrastructure.Logging
         /// <summary>
         /// Retrieve log instance for the given level
         /// </summary>
-        /// <param name="currentFunction">Should be MethodInfo.GetCurrentMethod()</param>
+        /// <param name="methodBase">Should be MethodInfo.GetCurrentMethod()</param>
         /// <returns>Log Instance</returns>
-        ILoggerInstance GetInstance(LogType level, MethodBase currentFunction);
+        ILoggerInstance GetInstance(LogType type, MethodBase methodBase);
 
         /// <summary>
         /// Log trace message

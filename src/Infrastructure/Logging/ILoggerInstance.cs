@@ -32,7 +32,7 @@ namespace NorleVio.Infrastructure.Logging
         /// Log exception
         /// </summary>
         /// <param name="type">Log level</param>
-        /// <param name="ex">Exception to log</param>
-        void Log(LogType type, Exception ex, string additionalMessage = null);
+        /// <param name="e">Exception to log</param>
+        void Log(LogType type, Exception e, string additionalMessage = null);
     }
 }

@@ -58,9 +58,9 @@ namespace NorleVio.Infrastructure.Logging
                 _logger.Log(type, _functionName, message);
             }
 
-            public void Log(LogType type, Exception ex, string additionalMessage = null)
+            public void Log(LogType type, Exception e, string additionalMessage = null)
             {
-                _logger.Log(type, _functionName, ex, additionalMessage);
+                _logger.Log(type, _functionName, e, additionalMessage);
             }
 
             #endregion ILoggerInstance Members
@@ -102,9 +102,9 @@ namespace NorleVio.Infrastructure.Logging
             }
         }
 
-        public ILoggerInstance GetInstance(LogType level, MethodBase currentFunction)
+        public ILoggerInstance GetInstance(LogType type, MethodBase methodBase)
         {
-            return GetInstance(level, currentFunction.Name);
+            return GetInstance(type, methodBase.Name);
         }
 
         #region Components Methods

@@ -71,7 +71,7 @@ namespace NorleVio.Infrastructure.Settings
 					{
                         // Outside Normal mode pending changes are logged and discarded, never
                         // saved.
-                        if (Program.appMode != Program.ApplicationMode.Normal)
+                        if (Program.appMode != Program.AppRunningMode.Normal)
                         {
                             string message = string.Format("on est pas en mode normal, on ne devrait pas faire de modification. l'appel à été fait depuis {0}", caller_method_name);
                             l.Log(LogType.Critical, message);

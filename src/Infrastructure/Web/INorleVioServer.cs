@@ -1,4 +1,3 @@
-using NorleVio.WebServiceReference;
 using System.Collections.Generic;
 using System;
 
