@@ -133,19 +133,20 @@ namespace NorleVio.Controls
           }
 
           // On ajoute le "\" de fin de directory s'il manque !
-          int pos_slash = CheminTextBox.Text.LastIndexOf('\\');
+          int pos_slash = CheminTextBox.Text.Replace('/', '\\').LastIndexOf('\\');
           int len = CheminTextBox.Text.Length;
           // The trailing backslash must be added before the special folder check. With it,
           // "C:\Users\" is not a prefix of "C:\UsersOld\", but it still matches
-          // "C:\Users\x\Documents\".
+          // "C:\Users\x\Documents\". A trailing '/' (Mono's separator) counts as one.
           if (pos_slash != len - 1) { CheminTextBox.Text += "\\"; }
 
           // Chemin spécial?
           foreach (var sf in Enum.GetValues(typeof(Environment.SpecialFolder)).Cast<Environment.SpecialFolder>().ToList())
           {
             // This rejects the typed folder when it is a special folder or any ancestor of one,
-            // because each special path gets a backslash and is then compared by prefix.
-            if ((Environment.GetFolderPath(sf) + "\\").StartsWith(CheminTextBox.Text))
+            // because each special path gets a backslash and is then compared by prefix. Both
+            // sides are compared with '\' only, as Mono gives the special paths with '/'.
+            if ((Environment.GetFolderPath(sf) + "\\").Replace('/', '\\').StartsWith(CheminTextBox.Text.Replace('/', '\\')))
             {
               this.OnErrorMessage(AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Special").Replace("[chemin]", CheminTextBox.Text), null);
               return false;

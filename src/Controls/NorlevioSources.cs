@@ -367,6 +367,9 @@ namespace NorleVio.Controls
                 var relpos = NorlevioDataGridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true).Location;
                 var zerodep = NorlevioDataGridView.Location;
                 var position = new Point(zerodep.X + relpos.X + e.Location.X, zerodep.Y + relpos.Y + e.Location.Y);
+                // The grid's MouseClick has just shown the "add" menu for this same click. Windows
+                // closes it when another menu opens; Mono leaves both open, so it is closed here.
+                this.AddContextMenu.Close();
                 this.OpenContextMenu.Show(NorlevioDataGridView.PointToScreen(position));
             }
         }
@@ -431,7 +434,9 @@ namespace NorleVio.Controls
 				using (AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
 				{
 					// The quotes keep a path containing spaces as a single argument to explorer.
-					System.Diagnostics.Process.Start("explorer.exe", "\"" + FilesHelper.Protege_Path(source.FolderPath) + "\"");
+					// GetFullPath gives the system's separators (under Mono '/'), so the path's
+					// trailing '\' does not escape the closing quote.
+					System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetFullPath(FilesHelper.Protege_Path(source.FolderPath)) + "\"");
 				}
 			}
 		}
