@@ -498,8 +498,8 @@ namespace NorleVio.Controls
 					// Makes sure Explorer has a folder to open. It does nothing if the folder
 					// already exists.
 					Directory.CreateDirectory(AppComponents.ConfigMgr.CsvDirPath);
-					// Explorer gets the path with backslashes only.
-					Process.Start("explorer.exe", AppComponents.ConfigMgr.CsvDirPath.Replace("/", "\\"));
+					// Explorer gets the path with the system's separators only (backslashes on Windows).
+					Process.Start("explorer.exe", AppComponents.ConfigMgr.CsvDirPath.Replace('/', Path.DirectorySeparatorChar));
 				}
 			}
 		}
