@@ -73,7 +73,7 @@ namespace NorleVio
                     AppComponents.TransfersMgr.OnLoadTransfertsRequested(null, null);
                 }
 
-                ThreadExit += OnThreadEnded;
+                Application.ThreadExit += OnThreadEnded;
             }
         }
 
