@@ -90,9 +90,7 @@ namespace NorleVio.Infrastructure.Web
                     return null;
                 }
 
-                var safeVersion = new string((version ?? "").Where(c => char.IsLetterOrDigit(c) || c == '.' || c == '-' || c == '_').ToArray());
-                var filePath = Path.Combine(AppComponents.ConfigMgr.TempDirPath, string.Format("Setup_NorleVio_v{0}.exe", safeVersion));
-                var partPath = filePath + ".part";
+                var filePath = Path.Combine(AppComponents.ConfigMgr.TempDirPath, string.Format("Setup_NorleVio_v{0}.exe", version));
                 try
                 {
                     Directory.CreateDirectory(AppComponents.ConfigMgr.TempDirPath);
@@ -100,14 +98,10 @@ namespace NorleVio.Infrastructure.Web
                     request.Method = "GET";
                     using (var response = (HttpWebResponse)request.GetResponse())
                     using (var input = response.GetResponseStream())
-                    using (var output = File.Create(partPath))
+                    using (var output = File.Create(filePath))
                     {
                         input.CopyTo(output);
                     }
-
-                    if (File.Exists(filePath))
-                        File.Delete(filePath);
-                    File.Move(partPath, filePath);
                     logger.Log(LogType.Info, string.Format("Paquet {0} téléchargé dans '{1}'.", version, filePath));
                     return filePath;
                 }
@@ -116,7 +110,6 @@ namespace NorleVio.Infrastructure.Web
                     logger.Log(LogType.Warning, ex, string.Format("Échec du téléchargement de '{0}'.", url_archive));
                     if (IsUnreachable(ex))
                         RaiseConnexionUnAvailable();
-                    FilesHelper.TryDeleteFile(partPath);
                     return null;
                 }
             }
@@ -285,7 +278,7 @@ namespace NorleVio.Infrastructure.Web
                         stream.Write(body, 0, body.Length);
 
                     using (var response = (HttpWebResponse)request.GetResponse())
-                    using (var reader = new StreamReader(response.GetResponseStream(), ReplyEncoding(response.ContentType), true))
+                    using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                         xml = reader.ReadToEnd();
                 }
                 catch (WebException ex) when (ex.Response != null)
@@ -321,26 +314,6 @@ namespace NorleVio.Infrastructure.Web
                     return Failure(ResultInvalidReply, string.Format("Unreadable reply from '{0}'.", url));
                 }
             }
-        }
-
-        /// <summary>
-        /// The charset named in the Content-Type header, UTF-8 otherwise (a byte order mark still
-        /// wins).
-        /// </summary>
-        private static Encoding ReplyEncoding(string contentType)
-        {
-            var marker = (contentType ?? "").IndexOf("charset=", StringComparison.OrdinalIgnoreCase);
-            if (marker >= 0)
-            {
-                try
-                {
-                    return Encoding.GetEncoding(contentType.Substring(marker + 8).Split(';')[0].Trim().Trim('"'));
-                }
-                catch (ArgumentException)
-                {
-                }
-            }
-            return Encoding.UTF8;
         }
 
         #endregion
