@@ -69,7 +69,7 @@ namespace NorleVio.Controls
             this.NorlevioTableInterne.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.NorlevioTableInterne.ColumnCount = 1;
             this.NorlevioTableInterne.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.NorlevioTableInterne.Controls.Add(this.NorlevioTableProxy, 1, 1);
+            this.NorlevioTableInterne.Controls.Add(this.NorlevioTableProxy, 0, 1);
             this.NorlevioTableInterne.Controls.Add(this.NorlevioTableBoutons, 0, 4);
             this.NorlevioTableInterne.Controls.Add(this.tableLayoutPanel1, 0, 2);
             this.NorlevioTableInterne.Dock = System.Windows.Forms.DockStyle.Fill;
