@@ -1,4 +1,4 @@
-NorleVio_Account_Blocked|Su cuenta está bloqueada. Póngase en contacto con su administrador.
+NorleVio_Account_Blocked|Cuenta bloqueada: contacte al administrador.
 NorleVio_Ajouter_Repertoire|Añadir carpeta
 NorleVio_AlreadyOn_Error_Step1|NorleVio ya se está ejecutando en este equipo.
 NorleVio_AlreadyOn_Error_Titre|NorleVio ya está en ejecución
@@ -32,7 +32,7 @@ NorleVio_Commentaire_Chemin_Surveillance_1|# Extensiones: indique las extensione
 NorleVio_Commentaire_Chemin_Surveillance_2|# Separe las extensiones con ;
 NorleVio_Commentaire_Chemin_Surveillance_3|# Ejemplo: "txt;log;rtf" recoge los archivos .txt, .log y .rtf, y nada más
 NorleVio_Commentaire_Chemin_Surveillance_4|# * o un valor vacío recoge todas las extensiones
-NorleVio_Connecting_Unavailable|No se puede conectar con el servidor de NorleVio. Compruebe su conexión a Internet.
+NorleVio_Connecting_Unavailable|Servidor NorleVio no disponible. Revise Internet.
 NorleVio_Connexion|Iniciar sesión
 NorleVio_Deleting|Cancelando las transferencias...
 NorleVio_Destination|Destino en NorleVio
