@@ -146,6 +146,9 @@ namespace NorleVio.Controls
             NorlevioDataGridView.CellFormatting += transfersGridView_CellFormatting;
             NorlevioDataGridView.DataError += transfersGridView_DataError;
             NorlevioDataGridView.KeyDown += TransfersGridView_KeyDown;
+            // Mono does not focus the grid on a click after the sign-in swapped the views, so
+            // its KeyDown (Delete) would never run.
+            NorlevioDataGridView.MouseDown += (s, ev) => NorlevioDataGridView.Focus();
             NorlevioDataGridView.ColumnHeaderMouseClick += transfersGridView_ColumnHeaderMouseClick;
         }
 
