@@ -105,7 +105,9 @@ namespace NorleVio
                 try
                 {
                     // Creating a channel whose name is already taken throws, which marks a running
-                    // instance.
+                    // instance. A name found free is only tested: it is released before the next
+                    // one, so this copy holds the last, per-user name alone.
+                    channel?.StopListening(null);
                     channel = new IpcChannel(channelName);
                 }
                 catch (Exception e) when (e is RemotingException || e is TargetInvocationException)

@@ -82,23 +82,25 @@ namespace NorleVio
         {
             using (var log = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
-                Process process = new Process();
-                process.StartInfo.FileName = installerFilePath;
-                if (Program.appMode == Program.AppRunningMode.Invisible)
+                using (Process process = new Process())
+                {
+                    process.StartInfo.FileName = installerFilePath;
+                    if (Program.appMode == Program.AppRunningMode.Invisible)
                 
-                    process.StartInfo.Arguments = "/VerySilent /Invisible";
-                else
-                    process.StartInfo.Arguments = "/VerySilent";
+                        process.StartInfo.Arguments = "/VerySilent /Invisible";
+                    else
+                        process.StartInfo.Arguments = "/VerySilent";
 
-                try
-                {
-                    process.Start();
-                    return true;
-                }
-                catch (Exception ex)
-                {
-                    log.Log(LogType.Warning, ex, "Unable to run installation package.");
-                    return false;
+                    try
+                    {
+                        process.Start();
+                        return true;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Log(LogType.Warning, ex, "Unable to run installation package.");
+                        return false;
+                    }
                 }
             }
         }

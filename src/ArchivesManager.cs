@@ -82,9 +82,10 @@ namespace NorleVio
         {
             using (var adLogger = AppComponents.MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
             {
-                // Cleared before the server call, so a failed sign-in leaves the manager empty
-                // rather than holding the previous user's archives.
+                // Cleared before the server call, so a failed sign-in leaves the manager empty and
+                // not loaded rather than holding the previous user's archives.
                 _archives.Clear();
+                IsLoaded = false;
                 try
                 {
                     webservices result = AppComponents.Server.ListUserArchives(user, password);

@@ -22,6 +22,11 @@ namespace NorleVio
         /// Starts signalled so waiting on an agent that never started returns at once.
         /// </summary>
         private ManualResetEvent _statusChangedEvent;
+        /// <summary>
+        /// Guards _status and _thread, so a start or stop and the loop's own changes of them
+        /// never interleave.
+        /// </summary>
+        private readonly object _statusLock = new object();
 
         /// <summary>
         /// Initializes a new BackgroundAgent instance ready to be used
@@ -40,13 +45,31 @@ namespace NorleVio
             using (var cblLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
                 // Reached from Starting; setting Running then signalling releases StartRunning
-                // waiters.
-                _status = BackgroundAgentStatus.Running;
-                _statusChangedEvent.Set();
-                // Stopping is the only exit condition; StartRunning may flip Stopping back to
-                // Running before the loop notices.
-                while(_status != BackgroundAgentStatus.Stopping)
+                // waiters. A StopRunning that came first, while still Starting, stands.
+                lock (_statusLock)
                 {
+                    if (_status == BackgroundAgentStatus.Starting)
+                        _status = BackgroundAgentStatus.Running;
+                    _statusChangedEvent.Set();
+                }
+                // Stopping (or a start cancelled into Stopped) is the only exit condition. It is
+                // decided under the lock, so a StartRunning that flips Stopping back to Running
+                // either comes before it and keeps the loop going, or after it and finds Stopped
+                // with no thread.
+                while(true)
+                {
+                    lock (_statusLock)
+                    {
+                        if (_status == BackgroundAgentStatus.Stopping || _status == BackgroundAgentStatus.Stopped)
+                        {
+                            // Stopped is signalled only once the loop leaves, so StopRunning
+                            // waiters know the thread is done.
+                            _status = BackgroundAgentStatus.Stopped;
+                            _thread = null;
+                            _statusChangedEvent.Set();
+                            break;
+                        }
+                    }
                     if(!BackgroundAgent.last_operation_succeeded)
                     {
                         // After a failure the agent idles for ten minutes, polling every second,
@@ -85,11 +108,6 @@ namespace NorleVio
                         timeSlept = DateTime.UtcNow - startSleep;
                     }
                 }
-                // Stopped is signalled only after the loop leaves, so StopRunning waiters know the
-                // thread is done.
-                _status = BackgroundAgentStatus.Stopped;
-                _statusChangedEvent.Set();
-                _thread = null;
             }
         }
 
@@ -135,29 +153,34 @@ namespace NorleVio
         {
             using (var stLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
-                // Cancels a pending stop: the loop keeps running, so waiters are released at once.
-                if (_status == BackgroundAgentStatus.Stopping)
+                lock (_statusLock)
                 {
-                    _statusChangedEvent.Set();
-                    _status = BackgroundAgentStatus.Running;
-                }
-                else if (_status != BackgroundAgentStatus.Starting && _status != BackgroundAgentStatus.Running)
-                {
-                    _statusChangedEvent.Reset();
-                    _status = BackgroundAgentStatus.Starting;
-                }
+                    // Cancels a pending stop: the loop keeps running, so waiters are released at once.
+                    if (_status == BackgroundAgentStatus.Stopping)
+                    {
+                        _statusChangedEvent.Set();
+                        _status = BackgroundAgentStatus.Running;
+                    }
+                    else if (_status != BackgroundAgentStatus.Starting && _status != BackgroundAgentStatus.Running)
+                    {
+                        _statusChangedEvent.Reset();
+                        _status = BackgroundAgentStatus.Starting;
+                    }
 
-                // A user start clears any failure pause for every agent.
-                BackgroundAgent.failed_operations_counter = new Stack<bool>();
-                BackgroundAgent.last_operation_succeeded = true;
+                    // A user start clears any failure pause for every agent.
+                    BackgroundAgent.failed_operations_counter = new Stack<bool>();
+                    BackgroundAgent.last_operation_succeeded = true;
 
-                if (_thread == null)
-                    _thread = new Thread(CircleOfLife);
-                // A thread that is still alive while stopping is reused rather than started twice.
-                if (!_thread.IsAlive)
-                {
-                    _thread.IsBackground = true;
-                    _thread.Start();
+                    if (_thread == null)
+                        _thread = new Thread(CircleOfLife);
+                    // A thread that is still alive while stopping is reused rather than started twice;
+                    // the loop clears _thread under the lock as it leaves, so a stopped one is never
+                    // taken for alive.
+                    if (!_thread.IsAlive)
+                    {
+                        _thread.IsBackground = true;
+                        _thread.Start();
+                    }
                 }
 
                 return _statusChangedEvent;
@@ -174,16 +197,20 @@ namespace NorleVio
         {
             using (var stLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
-                // A start that has not reached the loop yet is cancelled directly.
-                if (_status == BackgroundAgentStatus.Starting)
+                lock (_statusLock)
                 {
-                    _statusChangedEvent.Set();
-                    _status = BackgroundAgentStatus.Stopped;
-                }
-                else if (_status != BackgroundAgentStatus.Stopping && _status != BackgroundAgentStatus.Stopped)
-                {
-                    _statusChangedEvent.Reset();
-                    _status = BackgroundAgentStatus.Stopping;
+                    // A start that has not reached the loop yet is cancelled directly; the loop, once it
+                    // runs, sees Stopped and leaves at once.
+                    if (_status == BackgroundAgentStatus.Starting)
+                    {
+                        _statusChangedEvent.Set();
+                        _status = BackgroundAgentStatus.Stopped;
+                    }
+                    else if (_status != BackgroundAgentStatus.Stopping && _status != BackgroundAgentStatus.Stopped)
+                    {
+                        _statusChangedEvent.Reset();
+                        _status = BackgroundAgentStatus.Stopping;
+                    }
                 }
 
                 return _statusChangedEvent;

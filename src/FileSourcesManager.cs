@@ -51,7 +51,8 @@ namespace NorleVio
                 RetrieveSourcesFromServer();
 
                 // on nettoye la liste des sources
-                this._sources_actives.Clear();
+                lock (this._sources_actives)
+                    this._sources_actives.Clear();
 
                 fileSourcesManagerLogger.Log(LogType.Info, string.Format("récupére les sources de type '{0}' pour les afficher dans l'interface", sourceType));
                 foreach (var source in this._sources.Where(s => s.Type == sourceType))
@@ -125,7 +126,8 @@ namespace NorleVio
                     }
                     // Only sources that passed one of the two checks above reach the active list
                     // shown and scanned.
-                    this._sources_actives.Add(source);
+                    lock (this._sources_actives)
+                        this._sources_actives.Add(source);
                 }
                 #endregion
             }
@@ -713,23 +715,25 @@ namespace NorleVio
                 newSource.Index = !currentMaxIndex.Any() ? 0 : currentMaxIndex.Max()+1;
                 logger.Log(LogType.Info, $"l'index de la nouvelle source est fixé à {newSource.Index}.");
 
+                // A folder bound to another source is refused before the server is asked to
+                // create the source, so a refusal leaves no source there.
+                var tests = newSource.Type == FileSourceType.Watch && newSource.TestConflictCreation();
+                if (tests && !force)
+                {
+                    var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Double").Replace("[chemin]", newSource.FolderPath);
+
+                    logger.Log(LogType.Info, $"erreur à la création du répertoire scruté : {error}");
+
+                    WarningSourceError?.Invoke(error, new SourceEventArgs());
+
+                    return false;
+                }
+
                 // met a jour le serveur aussi
                 SaveSourceToServer(newSource);
 
                 if (newSource.Type == FileSourceType.Watch)
                 {
-                    var tests = newSource.TestConflictCreation();
-                    if (tests && !force)
-                    {
-                        var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Double").Replace("[chemin]", newSource.FolderPath);
-
-                        logger.Log(LogType.Info, $"erreur à la création du répertoire scruté : {error}");
-
-                        WarningSourceError?.Invoke(error, new SourceEventArgs());
-
-                        return false;
-                    }
-
                     if (tests)
                     {
                         var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Overwrite").Replace("[chemin]", newSource.FolderPath);
@@ -744,7 +748,8 @@ namespace NorleVio
                 }
 
                 this._sources.Add(newSource);
-                this._sources_actives.Add(newSource);
+                lock (this._sources_actives)
+                    this._sources_actives.Add(newSource);
                 logger.Log(LogType.Info, $"la source est ajoutée.");
 
                 this.SaveSourceToSettings(newSource);
@@ -811,7 +816,8 @@ namespace NorleVio
 				}
                 // l'efface dans la liste locale
                 this._sources.RemoveAll(s => s.Type == source.Type && s.Index == source.Index);
-                this._sources_actives.RemoveAll(s => s.Type == source.Type && s.Index == source.Index);
+                lock (this._sources_actives)
+                    this._sources_actives.RemoveAll(s => s.Type == source.Type && s.Index == source.Index);
                 logger.Log(LogType.Info, string.Format("la source correspondant à la clef registre '{0}{1}' a été effacée de la liste des sources.", source.Type, source.Index));
 
                 // l'efface dans la base registry

@@ -150,48 +150,53 @@ namespace NorleVio
                 // so that the next cycle, once the agent runs again, uploads normally.
                 _pauseActiveTransfertOnServer = false;
 
-                // Cancellation is checked before success. A transfer cancelled while active is
-                // dropped even if the upload went through, and its saved XML and backup files are
-                // deleted rather than logged.
-                if (_cancelActiveTransfertOnServer)
+                // Decided under the queue lock, like RemoveTransferFromQueue, so a cancel either
+                // comes before the check below or finds this transfer back in the queue (or gone).
+                lock (_transfers)
                 {
-                    _cancelActiveTransfertOnServer = false;
-
-                    DeleteAssociatedFiles(_activeTransfer);
-                }
-                else if (success)
-                {
-                    // CompletionDateTime must be set before LogCompletedTransfer, which reads
-                    // .Value from it.
-                    _activeTransfer.Progression = 100;
-                    _activeTransfer.CompletionDateTime = DateTime.Now;
-
-                    var completedTransfer = _activeTransfer;
-
-                    try
+                    // Cancellation is checked before success. A transfer cancelled while active is
+                    // dropped even if the upload went through, and its saved XML and backup files are
+                    // deleted rather than logged.
+                    if (_cancelActiveTransfertOnServer)
                     {
-                        // A failure to write the CSV log is only logged. It does not stop the
-                        // saved files from being deleted, so the transfer is not retried.
-                        LogCompletedTransfer(completedTransfer);
+                        _cancelActiveTransfertOnServer = false;
+
+                        DeleteAssociatedFiles(_activeTransfer);
                     }
-                    catch (Exception ex)
+                    else if (success)
                     {
-                        logger.Log(LogType.Error, ex);
+                        // CompletionDateTime must be set before LogCompletedTransfer, which reads
+                        // .Value from it.
+                        _activeTransfer.Progression = 100;
+                        _activeTransfer.CompletionDateTime = DateTime.Now;
+
+                        var completedTransfer = _activeTransfer;
+
+                        try
+                        {
+                            // A failure to write the CSV log is only logged. It does not stop the
+                            // saved files from being deleted, so the transfer is not retried.
+                            LogCompletedTransfer(completedTransfer);
+                        }
+                        catch (Exception ex)
+                        {
+                            logger.Log(LogType.Error, ex);
+                        }
+
+                        DeleteAssociatedFiles(completedTransfer);
+                    }
+                    else
+                    {
+                        // A failed or paused transfer goes back to the tail of the queue, behind any
+                        // others, and is retried on a later cycle. Its XML file is kept, so it also
+                        // survives a restart.
+                        _transfers.Enqueue(_activeTransfer);
                     }
 
-                    DeleteAssociatedFiles(completedTransfer);
+                    // Cleared in every branch, so nothing is active between cycles and a later
+                    // CancelTransfer with this Id falls through to the queue search.
+                    _activeTransfer = null;
                 }
-                else
-                {
-                    // A failed or paused transfer goes back to the tail of the queue, behind any
-                    // others, and is retried on a later cycle. Its XML file is kept, so it also
-                    // survives a restart.
-                    _transfers.Enqueue(_activeTransfer);
-                }
-
-                // Cleared in every branch, so nothing is active between cycles and a later
-                // CancelTransfer with this Id falls through to the queue search.
-                _activeTransfer = null;
             }
         }
 
@@ -316,7 +321,10 @@ namespace NorleVio
         /// </summary>
         public bool transfertsWithThisSource(string id)
         {
-            foreach (var transfer in _transfers.ToList())
+            List<TransferData> transfers;
+            lock (_transfers)
+                transfers = _transfers.ToList();
+            foreach (var transfer in transfers)
             {
                 if (transfer.FileSource.Id == id)
                 {
@@ -407,6 +415,10 @@ namespace NorleVio
                 }
 
                 var fileInfo = new FileInfo(filePath);
+                // An empty file is never queued, as in the scan's size filter: it could never pass
+                // ValidateTransferData, so it would be retried forever and pause every agent.
+                if (fileInfo.Length == 0)
+                    return null;
                 transferData.OriginalFile = new TransferData.OriginalFileData(fileInfo);
 
                 // Index metadata is read from sidecar files named after the full file name. For
@@ -602,7 +614,7 @@ namespace NorleVio
                 // quand l'annulation du transfert a été passée depuis l'interface via CancelTransfer
                 if (_cancelActiveTransfertOnServer)
                 {
-                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert va être annulé ..."));
+                    TransferProgressionChanged?.Invoke(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert va être annulé ..."));
                     return false;
                 }
 
@@ -610,7 +622,7 @@ namespace NorleVio
                 // quand l'arret de la transmission a été passée depuis l'interface via StopRunning
                 if (_pauseActiveTransfertOnServer)
                 {
-                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert a été pausé ..."));
+                    TransferProgressionChanged?.Invoke(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert a été pausé ..."));
                     return false;
                 }
 
@@ -634,7 +646,7 @@ namespace NorleVio
                 // quand l'annulation du transfert a été passée depuis l'interface via CancelTransfer
                 if (_cancelActiveTransfertOnServer)
                 {
-                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert va être annulé ..."));
+                    TransferProgressionChanged?.Invoke(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert va être annulé ..."));
                     return false;
                 }
 
@@ -642,7 +654,7 @@ namespace NorleVio
                 // quand l'arret de la transmission a été passée depuis l'interface via StopRunning
                 if (_pauseActiveTransfertOnServer)
                 {
-                    TransferProgressionChanged(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert a été pausé ..."));
+                    TransferProgressionChanged?.Invoke(this, new TransferProgressionChangedEventArgs(_activeTransfer, "ce transfert a été pausé ..."));
                     return false;
                 }
 
@@ -672,7 +684,7 @@ namespace NorleVio
             {
                 using (var logger = AppComponents.TransfersLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
                 {
-                    TransferCancelled(this, new TransferChangedEventArgs(transferData));
+                    TransferCancelled?.Invoke(this, new TransferChangedEventArgs(transferData));
                     logger.Log(LogType.Info, "Le fichier en transfert " + transferData.OriginalFile.Path + " a été annulé par l'utilisateur");
                     return true;
                 }

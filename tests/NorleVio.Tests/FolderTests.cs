@@ -117,6 +117,12 @@ namespace NorleVio.Tests
             Assert.True(Ui.WaitFor(() => Ui.Field<Label>(Editor, "ErrorLabel").Text == Text("NorleVio_Chemin_Surveillance_Other", bound + "\\"), 5000));
             Assert.Null(Ui.Field<Button>(Editor, "BoutonOK").Parent);
             Ui.Call(Editor, "BoutonAnnuler_Click", Editor, EventArgs.Empty);
+            // The manager refuses it too, before asking the server to create a source for it.
+            var refused = AppComponents.FileSourcesMgr.CreateNewSource(FileSourceType.Watch);
+            refused.FolderPath = bound;
+            var serverIds = ServerSourceIds(refused);
+            Assert.False(AppComponents.FileSourcesMgr.AddSourceFromManager(refused, false));
+            Assert.Equal(serverIds, ServerSourceIds(refused));
 
             var folder = Folder("watched");
             Add(folder);

@@ -63,7 +63,7 @@ namespace NorleVio.Tests
         }
 
         /// <summary>mono NorleVio.exe [flag], as start.sh runs it, from that folder.</summary>
-        private Process Start(string folder, string flag)
+        private Process Start(string folder, string flag, string user = null)
         {
             var info = new ProcessStartInfo("mono", "NorleVio.exe " + flag)
             {
@@ -73,6 +73,8 @@ namespace NorleVio.Tests
                 RedirectStandardError = true,
             };
             info.EnvironmentVariables["TMPDIR"] = Path.Combine(folder, "tmp");
+            if (user != null)
+                info.EnvironmentVariables["USER"] = user;
             var process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { };
             process.ErrorDataReceived += (s, e) => { };
@@ -214,10 +216,14 @@ namespace NorleVio.Tests
         {
             var folder = StartFolder();
             var data = Path.Combine(folder, "data");
-            Process first = Start(folder, "/invisible"), third = null;
+            Process first = Start(folder, "/invisible"), third = null, otherUser = null;
             try
             {
                 Assert.True(Ui.WaitFor(() => Log(data, first.Id, LogDomain.Main).Contains("Initialization completed"), 30000), "first start");
+                // Another user's launch is no second copy: it starts on its own.
+                otherUser = Start(folder, "/invisible", "bob");
+                Assert.True(Ui.WaitFor(() => Log(data, otherUser.Id, LogDomain.Main).Contains("Initialization completed"), 30000), "other user's start");
+                End(otherUser);
                 var second = Start(folder, "");
                 Assert.True(second.WaitForExit(30000), "second launch");
                 Assert.Equal(0, second.ExitCode);
@@ -234,6 +240,7 @@ namespace NorleVio.Tests
             finally
             {
                 End(third);
+                End(otherUser);
                 End(first);
                 Directory.Delete(folder, true);
             }

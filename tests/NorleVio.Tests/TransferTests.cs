@@ -171,6 +171,8 @@ namespace NorleVio.Tests
             Assert.True(Ui.WaitFor(() => !File.Exists(taken), 30000));
             Assert.All(kept, path => Assert.True(File.Exists(path), path));
             Assert.Equal(new[] { "taken.pdf" }, RowNames);
+            // An empty file is no transfer, even when handed over directly.
+            Assert.Null(AppComponents.TransfersMgr.RegisterFileToTransfer(_source, kept[3], false));
             var balloons = Path.Combine(AppComponents.ConfigMgr.ToolTipDirPath, "tool_tip_log_messages" + DateTime.Today.ToString("yyyy-MM-dd") + ".txt");
             Assert.Contains(AppComponents.I18N.GetString("NorleVio_Transfert_Reponse_ReadOnly_File").Replace("[file]", kept[5]), File.ReadAllText(balloons));
         }
