@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -32,7 +33,7 @@ namespace NorleVio.Helpers
 
                 if (proxy != null)
                 {
-                    foreach (string entry in proxy.Split(separator: new char[] { ';' }))
+                    foreach (string entry in proxy.Split(separator: new char[] { ';' }, options: StringSplitOptions.RemoveEmptyEntries))
                     {
                         string[] parts = entry.Split(separator: new char[] { '=' });
 
@@ -44,9 +45,9 @@ namespace NorleVio.Helpers
                             scheme = parts[0];
                         }
 
-                        string[] elements = addresses.Split(separator: new char[] { ':' });
-                        string proxyIP = elements[0];
-                        int port = int.Parse(s: elements[1]);
+                        Uri address = new Uri(uriString: addresses.Contains(value: "://") ? addresses : "http://" + addresses);
+                        string proxyIP = address.Host;
+                        int port = address.Port;
 
                         if ((scheme == "https") || (scheme == "all"))
                         {

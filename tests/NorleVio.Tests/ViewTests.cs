@@ -84,6 +84,15 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void SystemProxyListEndingWithASemicolonIsRead()
+        {
+            string old = System.Environment.GetEnvironmentVariable("https_proxy");
+            System.Environment.SetEnvironmentVariable("https_proxy", "http=127.0.0.1:3128;");
+            try { Assert.Null(Helpers.ProxyHelper.GetProxyFromIE().Address); }
+            finally { System.Environment.SetEnvironmentVariable("https_proxy", old); }
+        }
+
+        [Fact]
         public void RightButtonsSwapFoldersAndTransfersViews()
         {
             using (var form = SignInTests.ShowForm())
