@@ -93,6 +93,23 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void ConfigIniWithLeadingCommentKeepsItsSections()
+        {
+            string ini = Path.Combine(_app.Root, "config.ini"), original = ConfigIni;
+            File.WriteAllText(ini, "# commentaire\r\n" + original + "\r\n[NorleVio\\Settings\\extra]\r\n\"a\"=\"b\"\r\n", Encoding.GetEncoding("iso-8859-15"));
+            try
+            {
+                using (var root = AppComponents.SettingsProvider.OpenRootSection())
+                {
+                    Assert.DoesNotContain(root.GetSubSectionNames(), name => name.StartsWith("#"));
+                    Assert.False(root.OpenSubSection("absent", false).Exists);
+                    Assert.True(root.OpenSubSection("extra", false).Exists);
+                }
+            }
+            finally { File.WriteAllText(ini, original, Encoding.GetEncoding("iso-8859-15")); }
+        }
+
+        [Fact]
         public void RightButtonsSwapFoldersAndTransfersViews()
         {
             using (var form = SignInTests.ShowForm())

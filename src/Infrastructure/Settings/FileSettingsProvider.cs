@@ -251,7 +251,8 @@ namespace NorleVio.Infrastructure.Settings
                         GroupCollection groupes2;
                         // Not an else branch: a section header line is also tried as a key/value
                         // line.
-                        if ((groupes2 = checkKeyValue(line)) != null)
+                        // A key/value line before any header belongs to no section and is skipped.
+                        if ((groupes2 = checkKeyValue(line)) != null && section_name != null)
                         {
                             string name = groupes2["name"].Value;
                             string value = groupes2["value"].Value;
@@ -267,6 +268,7 @@ namespace NorleVio.Infrastructure.Settings
                 // Returns this same object with the active section switched, so a sub-section and
                 // its parent share one map and one save on Dispose.
                 section_name = sectionName;
+                exist = true;
                 if ((config_ini_content.ContainsKey (section_name) ? config_ini_content[section_name] : null) == null)
                 {
                     if (createIfNeeded)
@@ -294,9 +296,10 @@ namespace NorleVio.Infrastructure.Settings
 			public IEnumerable<string> GetSubSectionNames()
 			{
                 List<string> result = new List<string>();
-                // Keys are last header segments, so "Settings" is left out as the root itself.
+                // Keys are last header segments, so "Settings" is left out as the root itself, and
+                // so are the synthetic "#n" sections of comment lines before the first header.
                 foreach (string section in config_ini_content.Keys)
-                    if (section != "Settings")
+                    if (section != "Settings" && checkCommentaire(section) == null)
                         result.Add(section);
                 return result;
 			}
@@ -328,6 +331,9 @@ namespace NorleVio.Infrastructure.Settings
 
 			public void SetValue(string key, object value)
 			{
+				// Writes to a missing section are ignored, as the registry provider does.
+				if (! config_ini_content.ContainsKey (section_name))
+					return;
 				if (config_ini_content.ContainsKey (section_name))
 					if (config_ini_content [section_name].ContainsKey (key))
 						if (config_ini_content [section_name] [key] == value.ToString())
