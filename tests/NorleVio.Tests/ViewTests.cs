@@ -84,6 +84,19 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void ItalianListGoesPastAFrenchLineWithoutSeparator()
+        {
+            string installDir = AppComponents.ConfigMgr.InstallDirPath, dir = Path.Combine(_app.Root, "lang-it");
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "NorleVio.lang.fr"), new[] { "# commentaire", "Oui|Oui", "Non|Non" });
+            File.WriteAllLines(Path.Combine(dir, "NorleVio.lang.it"), new[] { "Oui|Si" });
+            AppComponents.ConfigMgr.InstallDirPath = dir;
+            try { new Infrastructure.I18n.FlatFileLanguageProvider().PrepareIT_INTL(); }
+            finally { AppComponents.ConfigMgr.InstallDirPath = installDir; }
+            Assert.Equal(new[] { "Oui|Si", "Non | Italien. Non" }, File.ReadAllLines(Path.Combine(dir, "it.txt")));
+        }
+
+        [Fact]
         public void SystemProxyListEndingWithASemicolonIsRead()
         {
             string old = System.Environment.GetEnvironmentVariable("https_proxy");

@@ -179,10 +179,9 @@ namespace NorleVio.Infrastructure.I18n
                         break;
                     }
                 }
-                if (!trouve)
+                // A French line with no '|' has no text to translate and is not added.
+                if (!trouve && temp_cpe.Length > 1)
                 {
-                    // A French line with no '|' throws here, because temp_cpe has only one
-                    // element.
                     var temp2 = temp_cpe[1].TrimEnd(EndCharacters);
                     using (StreamWriter w = File.AppendText(pathsortie))
                     {
