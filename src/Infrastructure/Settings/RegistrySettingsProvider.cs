@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using Microsoft.Win32;
 
 namespace NorleVio.Infrastructure.Settings
@@ -44,7 +45,7 @@ namespace NorleVio.Infrastructure.Settings
                     foreach (string valueName in _registryKey.GetValueNames())
                     {
                         string valueData = this.GetValue(valueName);
-                        var str = string.Format(XmlLine, valueName, valueData);
+                        var str = string.Format(XmlLine, SecurityElement.Escape(valueName), SecurityElement.Escape(valueData));
                         writer.WriteLine(str);
                     }
                     writer.WriteLine("</values>");
@@ -73,9 +74,9 @@ namespace NorleVio.Infrastructure.Settings
             public void Create()
             {
                 if (Exists) return;
-                // CreateSubKey's result is dropped and the key reopened with the same permission
+                // CreateSubKey's result is closed and the key reopened with the same permission
                 // check as the constructor uses.
-                _rootKey.CreateSubKey(_path);
+                _rootKey.CreateSubKey(_path).Close();
                 _registryKey = _rootKey.OpenSubKey(_path, RegistryKeyPermissionCheck.ReadWriteSubTree);
             }
 
