@@ -32,7 +32,7 @@ namespace NorleVio.Helpers
 
         public static IWshShortcut GetShortcut(string filePath)
         {
-            if (!filePath.EndsWith(value: ".lnk"))
+            if (!filePath.EndsWith(value: ".lnk", comparisonType: StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
