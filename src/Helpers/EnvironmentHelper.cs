@@ -66,14 +66,15 @@ namespace NorleVio.Helpers
                     return "";
 
                 //reformat mac address
-                _macAddress = firstNic.GetPhysicalAddress().ToString();
+                // Formatted in a local first, so another thread never sees the raw value cached.
+                string macAddress = firstNic.GetPhysicalAddress().ToString();
                 // Twelve hex digits get a colon every two, e.g. "AABBCCDDEEFF" becomes
                 // "AA:BB:CC:DD:EE:FF". Other lengths are returned unchanged.
-                if (_macAddress.Length == 12)
+                if (macAddress.Length == 12)
                 {
                     //reform mac address
                     var sb = new StringBuilder();
-                    var bytes = Encoding.ASCII.GetBytes(_macAddress);
+                    var bytes = Encoding.ASCII.GetBytes(macAddress);
                     var i = 0;
                     foreach (var bb in bytes) //strings are bytecoded
                     {
@@ -83,9 +84,10 @@ namespace NorleVio.Helpers
                         i++;
                     }
 
-                    _macAddress = sb.ToString();
+                    macAddress = sb.ToString();
                 }
 
+                _macAddress = macAddress;
                 return _macAddress;
             }
         }

@@ -157,6 +157,11 @@ namespace NorleVio.Helpers
                     zipFile.Encryption = EncryptionAlgorithm.WinZipAes256;
                     zipFile.SaveProgress += (object o, SaveProgressEventArgs args) =>
                     {
+                        if (args.EventType != ZipProgressEventType.Saving_EntryBytesRead)
+                        {
+                            return;
+                        }
+
                         int percentDone = (int)((1.0 / args.TotalBytesToTransfer) * args.BytesTransferred * 100);
                         bool? iccuaep = TransfersMgr.RaiseActiveZipProgressionChangedEvent(progressionPercentage: percentDone.ToString());
                         if ((iccuaep.HasValue) && (iccuaep.Value == false))

@@ -290,7 +290,7 @@ namespace NorleVio.Helpers
             using (MainLogger.GetInstance(type: LogType.Trace, methodBase: MethodBase.GetCurrentMethod()))
             {
                 MD5CryptoServiceProvider md5Hasher = new MD5CryptoServiceProvider();
-                byte[] buffer = Encoding.ASCII.GetBytes(s: strToHash);
+                byte[] buffer = Encoding.UTF8.GetBytes(s: strToHash);
                 return SecurityHelper.ConvertBytesToHexString(bytes: md5Hasher.ComputeHash(buffer: buffer));
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Reflection;
@@ -185,18 +186,22 @@ namespace NorleVio.Infrastructure.Config
             using (AppComponents.MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
             {
                 // These defaults are set first and then overwritten by the stored values. A stored
-                // value that is not a number makes Parse throw, which leaves these defaults in
-                // place.
+                // value that is not a number makes Parse throw, which leaves it and the ones after
+                // it at these defaults, and the rest of the load goes on.
                 this.sleepBetweenWatchChanges = 1000;
                 this.sleepBetweenWatches = 5000f;
                 this.MaxDebugLevel = 0;
                 using (ISettingsProvider.ISettingsSection settings = AppComponents.SettingsProvider.OpenRootSection())
                 {
-                    this.sleepBetweenWatchChanges = int.Parse(settings.TryGetValue("Sleep_Between_Watch_Changes", "1000"));
-                    // float.Parse uses the current culture, so a stored "5000.5" is read
-                    // differently on a machine that uses a decimal comma.
-                    this.sleepBetweenWatches = float.Parse(settings.TryGetValue("Sleep_Between_Watches", "5000"));
-                    this.MaxDebugLevel =int.Parse(settings.TryGetValue("MaxDebugLevel", "0"));
+                    try
+                    {
+                        this.sleepBetweenWatchChanges = int.Parse(settings.TryGetValue("Sleep_Between_Watch_Changes", "1000"));
+                        // Read with the invariant culture, so a stored "5000.5" means the same on a
+                        // machine that uses a decimal comma.
+                        this.sleepBetweenWatches = float.Parse(settings.TryGetValue("Sleep_Between_Watches", "5000"), CultureInfo.InvariantCulture);
+                        this.MaxDebugLevel =int.Parse(settings.TryGetValue("MaxDebugLevel", "0"));
+                    }
+                    catch (Exception) { }
                 }
 
                 LoadServerConfigFromSettings();
