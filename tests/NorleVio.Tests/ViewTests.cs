@@ -84,6 +84,45 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void ItalianListGoesPastAFrenchLineWithoutSeparator()
+        {
+            string installDir = AppComponents.ConfigMgr.InstallDirPath, dir = Path.Combine(_app.Root, "lang-it");
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "NorleVio.lang.fr"), new[] { "# commentaire", "Oui|Oui", "Non|Non" });
+            File.WriteAllLines(Path.Combine(dir, "NorleVio.lang.it"), new[] { "Oui|Si" });
+            AppComponents.ConfigMgr.InstallDirPath = dir;
+            try { new Infrastructure.I18n.FlatFileLanguageProvider().PrepareIT_INTL(); }
+            finally { AppComponents.ConfigMgr.InstallDirPath = installDir; }
+            Assert.Equal(new[] { "Oui|Si", "Non | Italien. Non" }, File.ReadAllLines(Path.Combine(dir, "it.txt")));
+        }
+
+        [Fact]
+        public void SystemProxyListEndingWithASemicolonIsRead()
+        {
+            string old = System.Environment.GetEnvironmentVariable("https_proxy");
+            System.Environment.SetEnvironmentVariable("https_proxy", "http=127.0.0.1:3128;");
+            try { Assert.Null(Helpers.ProxyHelper.GetProxyFromIE().Address); }
+            finally { System.Environment.SetEnvironmentVariable("https_proxy", old); }
+        }
+
+        [Fact]
+        public void ConfigIniWithLeadingCommentKeepsItsSections()
+        {
+            string ini = Path.Combine(_app.Root, "config.ini"), original = ConfigIni;
+            File.WriteAllText(ini, "# commentaire\r\n" + original + "\r\n[NorleVio\\Settings\\extra]\r\n\"a\"=\"b\"\r\n", Encoding.GetEncoding("iso-8859-15"));
+            try
+            {
+                using (var root = AppComponents.SettingsProvider.OpenRootSection())
+                {
+                    Assert.DoesNotContain(root.GetSubSectionNames(), name => name.StartsWith("#"));
+                    Assert.False(root.OpenSubSection("absent", false).Exists);
+                    Assert.True(root.OpenSubSection("extra", false).Exists);
+                }
+            }
+            finally { File.WriteAllText(ini, original, Encoding.GetEncoding("iso-8859-15")); }
+        }
+
+        [Fact]
         public void RightButtonsSwapFoldersAndTransfersViews()
         {
             using (var form = SignInTests.ShowForm())
