@@ -234,14 +234,19 @@ namespace NorleVio {
         /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
         public void OnLogOutRequested(object sender, EventArgs e) {
             using(AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod())) {
-                // The steps run only when this is raised off the UI thread. Each one is marshalled
-                // in turn, so the login tab is selected before content is unloaded and the user is
-                // logged out.
+                // Off the UI thread each step is marshalled in turn; on it they run directly. Either
+                // way the login tab is selected before content is unloaded and the user is logged
+                // out.
                 if(InvokeRequired) {
                     Invoke(new Action(SelectLoginForm));
                     Invoke(new Action(HideNavigationButtons));
                     Invoke(new Action(UnloadContent));
                     Invoke(new Action(loginCtrl.LogOut));
+                } else {
+                    SelectLoginForm();
+                    HideNavigationButtons();
+                    UnloadContent();
+                    loginCtrl.LogOut();
                 }
             }
         }
@@ -383,6 +388,8 @@ namespace NorleVio {
                 // The watched sources are loaded here on the UI thread, after the pool thread has
                 // filtered them to the current user.
                 manageWatchSourcesCtrl.LoadSources();
+                // Removed first, so that each login leaves one subscription.
+                manageWatchSourcesCtrl.QueryLogOut -= OnLogOutRequested;
                 manageWatchSourcesCtrl.QueryLogOut += OnLogOutRequested;
 
                 ShowNavigationButtons();

@@ -29,13 +29,14 @@ namespace NorleVio.Components
             if (m.Msg == WM_PAINT)
             {
                 // assign graphical object
-                Graphics g = Graphics.FromHwnd(Handle);
+                using (Graphics g = Graphics.FromHwnd(Handle))
+                {
+                    // The border covers the full control size.
+                    Rectangle borderRectangle = new Rectangle(0, 0, this.Width, this.Height);
 
-                // The border covers the full control size.
-                Rectangle borderRectangle = new Rectangle(0, 0, this.Width, this.Height);
-
-                // drawing the border
-                ControlPaint.DrawBorder(g, borderRectangle, _borderColor, _borderStyle);
+                    // drawing the border
+                    ControlPaint.DrawBorder(g, borderRectangle, _borderColor, _borderStyle);
+                }
             }
         }
 

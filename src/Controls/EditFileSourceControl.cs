@@ -215,6 +215,9 @@ namespace NorleVio.Controls
 
         Source.FolderPath = this.editSourceFolderCtrl.SourcePath;
 
+        // The name typed for a non-folder source is its printer name.
+        if (Source.Type != FileSourceType.Watch) Source.PrinterName = this.editSourceNameCtrl.SourceName;
+
         Source.ArchiveClientUrl = this.SelectedArchive.ClientUrl;
 
         Source.UserId = this.SelectedArchive.User_Id;

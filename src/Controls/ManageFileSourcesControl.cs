@@ -78,6 +78,12 @@ namespace NorleVio.Controls
         {
             using (AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
+                // The cleared controls are unhooked from the manager's refresh event and disposed.
+                foreach (ManageFileSourceControl control in sourcesPanel.Controls.OfType<ManageFileSourceControl>().ToList())
+                {
+                    AppComponents.FileSourcesMgr.SourceRefresh -= control.OnManagedSourceRefresh;
+                    control.Dispose();
+                }
                 sourcesPanel.Controls.Clear();
             }
         }

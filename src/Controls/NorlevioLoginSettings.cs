@@ -43,14 +43,14 @@ namespace NorleVio.Controls
                 AppComponents.ConfigMgr.ProxyUser = this.UtilisateurTextBox.Text;
                 AppComponents.ConfigMgr.ProxyPassword = this.MotDePasseTextBox.Text;
                 AppComponents.ConfigMgr.ProxyServer = this.ProxyServerTextBox.Text;
-                // The port box must hold an integer; int.Parse throws on empty or non-numeric
-                // text, and the user, password and server have already been copied to ConfigMgr by
-                // then.
-                AppComponents.ConfigMgr.ProxyPort = int.Parse(this.ProxyPortTextBox.Text);
+                // An empty or non-numeric port box gives 0, as it does when the settings are read.
+                AppComponents.ConfigMgr.ProxyPort = int.TryParse(this.ProxyPortTextBox.Text, out int port) ? port : 0;
                 AppComponents.ConfigMgr.ProxyEnable = this.ModeProxyRadioButton.Checked;
                 if (AppComponents.ConfigMgr.ProxyEnable)
                 {
-                    AppComponents.ConfigMgr.WebProxy = new System.Net.WebProxy(AppComponents.ConfigMgr.ProxyServer, AppComponents.ConfigMgr.ProxyPort);
+                    // A server box that gives no valid address leaves the proxy without one, and the
+                    // mode then drops to None below.
+                    AppComponents.ConfigMgr.WebProxy = Uri.TryCreate("http://" + AppComponents.ConfigMgr.ProxyServer + ":" + AppComponents.ConfigMgr.ProxyPort, UriKind.Absolute, out Uri proxyAddress) ? new System.Net.WebProxy(proxyAddress) : new System.Net.WebProxy();
                     // Force is set and logged only on the switch into it, so pressing OK again
                     // with the same choice does not add another log line.
                     if (ProxyHelper.proxy_mode != ProxyHelper.ProxyMode.Force)

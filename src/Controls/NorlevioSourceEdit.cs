@@ -214,6 +214,8 @@ namespace NorleVio.Controls
         if (editionFileSource == null)
         {
           editionFileSource = AppComponents.FileSourcesMgr.CreateNewSource(FileSourceType.Watch);
+          // No cabinet available: there is no source to save the folder in.
+          if (editionFileSource == null) return false;
           editionFileSource.FolderPath = "";
         }
 

@@ -117,12 +117,11 @@ namespace NorleVio.Controls
         #endregion
 
         /// <summary>
-        /// Counts only rows in the Displayed state, which are the rows currently visible on screen,
-        /// not every bound item.
+        /// Counts every row of the grid, shown on screen or scrolled out of view.
         /// </summary>
         public Int32 PendingTransfersCount
         {
-            get { return NorlevioDataGridView.Rows.GetRowCount(DataGridViewElementStates.Displayed); }
+            get { return NorlevioDataGridView.Rows.Count; }
         }
 
         public Int32 SelectedTransfersCount
@@ -418,36 +417,45 @@ namespace NorleVio.Controls
 
                         if (td != null)
                         {
-                            // Flattens the source directory into one folder name. For example,
-                            // C:\Docs\In becomes C_Docs_In.
-                            string rdir = td.OriginalFile.DirectoryPath.Replace("\\", "_").Replace("/", "_").Replace(":", "");
-
-                            string restore_filename = string.Format("{0}/{1}", save_session, rdir);
-
-                            var save_dir = new DirectoryInfo(restore_filename);
-                            if (!save_dir.Exists)
-                                save_dir.Create();
-
-                            restore_filename = string.Format("{0}/{1}", restore_filename, td.OriginalFile.Name);
-
-                            // The counter runs from 1 to 1000. Each time the candidate name
-                            // exists, the next try is "<i>-<name>": first the plain name, then
-                            // "1-name", then "2-name", and so on.
-                            for (int i = 0; (i++) < 1000;)
+                            try
                             {
-                                if (new FileInfo(restore_filename).Exists)
-                                    restore_filename = string.Format("{0}/{1}", save_dir, i + "-" + td.OriginalFile.Name);
-                                else
+                                // Flattens the source directory into one folder name. For example,
+                                // C:\Docs\In becomes C_Docs_In.
+                                string rdir = td.OriginalFile.DirectoryPath.Replace("\\", "_").Replace("/", "_").Replace(":", "");
+
+                                string restore_filename = string.Format("{0}/{1}", save_session, rdir);
+
+                                var save_dir = new DirectoryInfo(restore_filename);
+                                if (!save_dir.Exists)
+                                    save_dir.Create();
+
+                                restore_filename = string.Format("{0}/{1}", restore_filename, td.OriginalFile.Name);
+
+                                // The counter runs from 1 to 1000. Each time the candidate name
+                                // exists, the next try is "<i>-<name>": first the plain name, then
+                                // "1-name", then "2-name", and so on.
+                                for (int i = 0; (i++) < 1000;)
                                 {
-                                    // The saved copy is written from the Base64 content held on
-                                    // the transfer.
-                                    SecurityHelper.FromBase64ContentFile(restore_filename, td.OriginalFile.Base64);
-                                    break;
+                                    if (new FileInfo(restore_filename).Exists)
+                                        restore_filename = string.Format("{0}/{1}", save_dir, i + "-" + td.OriginalFile.Name);
+                                    else
+                                    {
+                                        // The saved copy is written from the Base64 content held on
+                                        // the transfer.
+                                        SecurityHelper.FromBase64ContentFile(restore_filename, td.OriginalFile.Base64);
+                                        break;
+                                    }
                                 }
                             }
+                            catch (Exception)
+                            {
+                                // No copy could be saved (folder or file not written, or no
+                                // content): this transfer is kept, and the batch goes on.
+                                continue;
+                            }
                         }
-                        // The transfer is cancelled whether or not a copy was saved, including
-                        // when no TransferData was found.
+                        // The transfer is cancelled once its copy is saved, or when no
+                        // TransferData was found.
                         AppComponents.TransfersMgr.CancelTransfer(transferIdToRemove);
                         // Reports (processed, total), where total is the number of selected ids.
                         if (BatchDeleteProgressionChanged != null)

@@ -140,6 +140,35 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void AddWithNoCabinetKeepsTheEditorOpen()
+        {
+            // A user who may see no archive, so there is no cabinet to save a folder in.
+            var data = Path.Combine(_app.ServerDir, "data.xml");
+            var original = File.ReadAllText(data);
+            File.WriteAllText(data, original.Replace("<users>", "<users><user id=\"104\" login=\"dave@example.com\" password=\"dave-pass\" />"));
+            SignInTests.SignOut(_form);
+            try
+            {
+                Assert.True(SignInTests.SignIn(_form, "dave@example.com", "dave-pass"));
+                Assert.True(Ui.WaitFor(() => _view.Cursor != Cursors.WaitCursor));
+                Assert.Empty(AppComponents.ArchivesMgr.Archives);
+                Ui.Call(_view, "BoutonDroitSettings_Click", _view, EventArgs.Empty);
+                var folder = Folder("nocabinet");
+                Add(folder);
+                Assert.NotNull(Editor.Parent);
+                Assert.DoesNotContain(AppComponents.FileSourcesMgr.AllSources, s => s.FolderPath != null && s.FolderPath.StartsWith(folder));
+                Ui.Call(Editor, "BoutonAnnuler_Click", Editor, EventArgs.Empty);
+                SignInTests.SignOut(_form);
+            }
+            finally
+            {
+                File.WriteAllText(data, original);
+                Assert.True(SignInTests.SignIn(_form, "alice@example.com", "alice-pass"));
+                Assert.True(Ui.WaitFor(() => _view.Cursor != Cursors.WaitCursor));
+            }
+        }
+
+        [Fact]
         public void DeleteAsksIsRefusedWhilePendingThenRemovesEverywhere()
         {
             var first = Folder("first");

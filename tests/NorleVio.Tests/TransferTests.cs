@@ -206,6 +206,16 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void PendingCountTakesInRowsOutOfView()
+        {
+            Assert.NotNull(TransfersView.Parent);
+            for (int i = 0; i < 40; i++)
+                AppComponents.TransfersMgr.RegisterFileToTransfer(_source, Drop("many" + i + ".pdf", "many " + i), false);
+            Assert.Equal(40, RowNames.Length);
+            Assert.Equal(40, TransfersView.PendingTransfersCount);
+        }
+
+        [Fact]
         public void LeftButtonPausesAndResumesBothAgents()
         {
             Assert.NotNull(TransfersView.Parent);

@@ -84,6 +84,47 @@ namespace NorleVio.Tests
         }
 
         [Fact]
+        public void SettingsPanelSavesWithAnEmptyPortOrServerBox()
+        {
+            using (var form = SignInTests.ShowForm())
+            {
+                var loggedOut = Ui.Field<NorlevioLoggedOut>(form, "NorlevioLoggedOut");
+                var login = loggedOut.NorlevioLoginIn;
+                var settings = Ui.Field<NorlevioLoginSettings>(loggedOut, "NorlevioLoginSettings");
+                try
+                {
+                    // No proxy, its (disabled) port box empty.
+                    Ui.Call(login, "BoutonSettings_Click", login, System.EventArgs.Empty);
+                    Ui.Field<RadioButton>(settings, "ModeNoProxyRadioButton").Checked = true;
+                    Ui.Field<TextBox>(settings, "ProxyPortTextBox").Text = "";
+                    Ui.Call(settings, "BoutonOK_Click", settings, System.EventArgs.Empty);
+                    Assert.NotNull(login.Parent);
+                    Assert.Contains("\"ProxyPort\"=\"0\"", ConfigIni);
+
+                    // Manual proxy, its server box empty: saved, and no proxy address is used.
+                    Ui.Call(login, "BoutonSettings_Click", login, System.EventArgs.Empty);
+                    Ui.Field<RadioButton>(settings, "ModeProxyRadioButton").Checked = true;
+                    Ui.Field<TextBox>(settings, "ProxyServerTextBox").Text = "";
+                    Ui.Field<TextBox>(settings, "ProxyPortTextBox").Text = "3128";
+                    Ui.Call(settings, "BoutonOK_Click", settings, System.EventArgs.Empty);
+                    Assert.NotNull(login.Parent);
+                    Assert.Contains("\"ProxyEnable\"=\"True\"", ConfigIni);
+                    Assert.Null(AppComponents.ConfigMgr.WebProxy.Address);
+                    // Read back as a start does.
+                    AppComponents.ConfigMgr.LoadProxyConfigFromSettings();
+                    Assert.Null(AppComponents.ConfigMgr.WebProxy.Address);
+                }
+                finally
+                {
+                    Ui.Call(login, "BoutonSettings_Click", login, System.EventArgs.Empty);
+                    Ui.Field<RadioButton>(settings, "ModeNoProxyRadioButton").Checked = true;
+                    Ui.Call(settings, "BoutonOK_Click", settings, System.EventArgs.Empty);
+                }
+                Assert.Contains("\"ProxyEnable\"=\"False\"", ConfigIni);
+            }
+        }
+
+        [Fact]
         public void RightButtonsSwapFoldersAndTransfersViews()
         {
             using (var form = SignInTests.ShowForm())

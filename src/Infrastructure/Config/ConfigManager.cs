@@ -403,8 +403,9 @@ namespace NorleVio.Infrastructure.Config
                     if (this.ProxyEnable)
                     {
                         // Turning on the stored proxy also switches ProxyHelper to Force mode for
-                        // the whole process. Nothing here ever switches it back.
-                        this.WebProxy = new WebProxy(this.ProxyServer, this.ProxyPort);
+                        // the whole process. Nothing here ever switches it back. A stored server that
+                        // gives no valid address leaves the proxy without one.
+                        this.WebProxy = Uri.TryCreate("http://" + this.ProxyServer + ":" + this.ProxyPort, UriKind.Absolute, out Uri proxyAddress) ? new WebProxy(proxyAddress) : new WebProxy();
                         if (ProxyHelper.proxy_mode != ProxyHelper.ProxyMode.Force)
                         {
                             using (ILoggerInstance traceProxyInst = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
