@@ -83,9 +83,7 @@ namespace NorleVio
                         return;
 
                     g.CompositingQuality = CompositingQuality.GammaCorrected;
-                    Brush b = new SolidBrush(cellStyle.ForeColor);
-                    if (Selected)
-                        b = new SolidBrush(cellStyle.SelectionForeColor);
+                    Brush b = new SolidBrush(Selected ? cellStyle.SelectionForeColor : cellStyle.ForeColor);
                     string str = value.ToString();
                     int barValue;
                     // Value format is "percent;label", e.g. "40;report.pdf" draws "report.pdf",
@@ -115,7 +113,8 @@ namespace NorleVio
                                 break;
                             Rectangle destRect = new Rectangle(cellBounds.X + x + (int)textSize.Width, cellBounds.Y + 2, 8, cellBounds.Height - 4);
                             Rectangle srcRect = new Rectangle(imgWidth, 0, 8, 10);
-                            g.DrawImage(Resources.progression, destRect, srcRect, GraphicsUnit.Pixel);
+                            using (Bitmap progression = Resources.progression)
+                                g.DrawImage(progression, destRect, srcRect, GraphicsUnit.Pixel);
                         }
                         // The percent text follows the last drawn slice.
                         g.DrawString(progressionText, cellStyle.Font, b, cellBounds.X + x + (int)textSize.Width, cellBounds.Y + 4);
@@ -125,6 +124,7 @@ namespace NorleVio
                         // Values without a leading integer are shown as plain text.
                         g.DrawString(str, cellStyle.Font, b, cellBounds.X + 4, cellBounds.Y + 4);
                     }
+                    b.Dispose();
                 }
             }
         }

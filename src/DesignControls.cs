@@ -16,7 +16,8 @@ namespace NorleVio
         protected override void OnPaint(PaintEventArgs pe)
         {
             var g = pe.Graphics;
-            g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+            using (var back = new SolidBrush(BackColor))
+                g.FillRectangle(back, ClientRectangle);
             if(BackgroundImage != null)
                 g.DrawImage(BackgroundImage, ClientRectangle);
             // Image is drawn without a null check, so each button needs one set.
@@ -26,14 +27,16 @@ namespace NorleVio
 
             // More lines start higher: one line starts at 65, three at 55, each 10 pixels apart.
             var lineSpacing = 70 - 5 * lines.Length;
-            var f = new Font(@"Arial", 8F, FontStyle.Bold);
-            var b = new SolidBrush(Color.FromArgb(11, 121, 171));
-            foreach (var s in lines)
+            using (var f = new Font(@"Arial", 8F, FontStyle.Bold))
+            using (var b = new SolidBrush(Color.FromArgb(11, 121, 171)))
             {
-                var stringSize = g.MeasureString(s, f);
-                // Each line is centred horizontally on its own measured width.
-                g.DrawString(s, f, b, new Point((int)((ClientRectangle.Width - stringSize.Width) / 2), lineSpacing));
-                lineSpacing += 10;
+                foreach (var s in lines)
+                {
+                    var stringSize = g.MeasureString(s, f);
+                    // Each line is centred horizontally on its own measured width.
+                    g.DrawString(s, f, b, new Point((int)((ClientRectangle.Width - stringSize.Width) / 2), lineSpacing));
+                    lineSpacing += 10;
+                }
             }
         }
     }

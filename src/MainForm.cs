@@ -408,8 +408,10 @@ namespace NorleVio {
             using(AppComponents.GuiLogger.GetInstance(LogType.Warning, MethodBase.GetCurrentMethod())) {
                 FormsHelper.SetEnabled(this, false);
                 // The badge shows "..." while the interface is disabled because the count is not
-                // refreshed then.
+                // refreshed then. The image it replaces is disposed.
+                var oldImage = showTransfersBtn.Image;
                 showTransfersBtn.Image = CreateTransfersCounterImage();
+                oldImage?.Dispose();
             }
         }
 
@@ -425,8 +427,11 @@ namespace NorleVio {
                 }
 
                 FormsHelper.SetEnabled(this, true);
-                // A zero count shows the plain transfer image with no bubble.
+                // A zero count shows the plain transfer image with no bubble. The image it replaces
+                // is disposed.
+                var oldImage = showTransfersBtn.Image;
                 showTransfersBtn.Image = _pendingTransfersCount > 0 ? CreateTransfersCounterImage(_pendingTransfersCount) : Resources.transferts_80_up;
+                oldImage?.Dispose();
             }
         }
 
@@ -514,23 +519,26 @@ namespace NorleVio {
                     var sizeBulle = new Size(35, 35);
 
                     // Mettre l'image du cercle pour le a nombre de transferts
-                    var image = new Bitmap(Resources.bulle, sizeBulle);
-                    g.DrawImage(image, new Rectangle(coordBulle, sizeBulle));
+                    using(var bulle = Resources.bulle)
+                    using(var image = new Bitmap(bulle, sizeBulle)) {
+                        g.DrawImage(image, new Rectangle(coordBulle, sizeBulle));
+                    }
 
                     // Texte à afficher dans la bulle
                     var textToDraw = nbrTransfers.HasValue ? nbrTransfers.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) : "...";
 
-                    var font = new Font("Arial", 4, FontStyle.Bold);
-                    SizeF drawSize = g.MeasureString(textToDraw, font);
+                    using(var font = new Font("Arial", 4, FontStyle.Bold)) {
+                        SizeF drawSize = g.MeasureString(textToDraw, font);
 
-                    // Calcul la coordonnée du départ du texte pour le centrer au milieu
-                    var coordNbrTransferts = new Point(
-                        (int)(coordBulle.X + 1 + ((sizeBulle.Width - drawSize.Width) / 2)),
-                        (int)(coordBulle.Y + 1 + ((sizeBulle.Height - drawSize.Height) / 2))
-                    );
+                        // Calcul la coordonnée du départ du texte pour le centrer au milieu
+                        var coordNbrTransferts = new Point(
+                            (int)(coordBulle.X + 1 + ((sizeBulle.Width - drawSize.Width) / 2)),
+                            (int)(coordBulle.Y + 1 + ((sizeBulle.Height - drawSize.Height) / 2))
+                        );
 
-                    // Dessiner le nombre de transferts en cours par dessus
-                    g.DrawString(textToDraw, font, new SolidBrush(Color.Black), coordNbrTransferts);
+                        // Dessiner le nombre de transferts en cours par dessus
+                        g.DrawString(textToDraw, font, Brushes.Black, coordNbrTransferts);
+                    }
                 }
 
                 return resultImage;
@@ -558,7 +566,10 @@ namespace NorleVio {
                 // no change is lost.
                 if(contentTabs.Enabled) {
                     if(changed) {
+                        // The image it replaces is disposed.
+                        var oldImage = showTransfersBtn.Image;
                         showTransfersBtn.Image = _pendingTransfersCount > 0 ? CreateTransfersCounterImage(_pendingTransfersCount) : Resources.transferts_80_up;
+                        oldImage?.Dispose();
                     }
                 }
             }

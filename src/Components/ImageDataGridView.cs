@@ -60,6 +60,7 @@ namespace NorleVio.Components
             // text_content is centred horizontally at one fifth of the height.
             graphics.DrawString(text_content, font, brush, new Point((Width - (int)s.Width) / 2, (int)(Height / 5)));
 
+            font.Dispose();
             font = new Font("Arial", 10, FontStyle.Bold);
 
             var f1 = graphics.MeasureString(text_help1, font);
@@ -79,6 +80,8 @@ namespace NorleVio.Components
             var f3 = graphics.MeasureString(text_help3, font);
             // help3 is centred 30 px below the help line.
             graphics.DrawString(text_help3, font, brush, new Point((Width - (int)f3.Width) / 2, h + 30 - (int)f3.Height / 2));
+            font.Dispose();
+            brush.Dispose();
         }
         #endregion
         [Category("Appearance")]

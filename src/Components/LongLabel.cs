@@ -45,7 +45,8 @@ namespace NorleVio.Components
             string s = truncated ? this.Text.Substring(0, Math.Max(0, charactersFitted - 3)) + "..." : this.Text;
 
             // dessiner une chaine plus courte si le texte ne tient pas dans le label
-            g.DrawString(s, this.Font, new SolidBrush(this.ForeColor), this.DisplayRectangle);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                g.DrawString(s, this.Font, brush, this.DisplayRectangle);
 
             // dessiner le tooltip
             s = "";

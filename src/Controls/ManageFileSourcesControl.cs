@@ -124,10 +124,15 @@ namespace NorleVio.Controls
                 control.SourceDeleted += OnManagedSourceDeleted;
                 AppComponents.FileSourcesMgr.SourceRefresh += control.OnManagedSourceRefresh;
                 // Once a logout has been requested, new controls are no longer placed in the
-                // panel.
+                // panel, and are unhooked and disposed.
                 if (!this.logOutRequested)
                 {
                     this.sourcesPanel.Controls.Add(control);
+                }
+                else
+                {
+                    AppComponents.FileSourcesMgr.SourceRefresh -= control.OnManagedSourceRefresh;
+                    control.Dispose();
                 }
             }
         }

@@ -395,9 +395,12 @@ namespace NorleVio.Controls
 				Bitmap bitmap = Resources.bouton_droit_upload;
 				if (NorlevioTransferts.Parent != null)
 				{
+					bitmap.Dispose();
 					bitmap = Resources.bouton_droit_upload_select;
 				}
-				// A count of zero or less shows the plain button image with no badge.
+				// A count of zero or less shows the plain button image with no badge. The image
+				// replaced is disposed.
+				Image oldImage = BoutonDroitUpload.Image;
 				if (_pendingTransfersCount > 0)
 				{
 					BoutonDroitUpload.Image = CreateTransfersCounterImage(bitmap, _pendingTransfersCount);
@@ -406,6 +409,7 @@ namespace NorleVio.Controls
 				{
 					BoutonDroitUpload.Image = bitmap;
 				}
+				oldImage?.Dispose();
 			}
 		}
 
@@ -424,18 +428,22 @@ namespace NorleVio.Controls
 					string text = nbrTransfers.Value.ToString(CultureInfo.InvariantCulture);
 					Font font = BoutonDroitUpload.Font;
 					SizeF sizeF = graphics.MeasureString(text, font);
-					SolidBrush brush = new SolidBrush(BoutonDroitUpload.BackColor);
-					SolidBrush brush2 = new SolidBrush(BoutonDroitUpload.ForeColor);
-					// Centres the text in a 20×20 box at (20, 20), shifted 1 px. For text
-					// measuring 14×12: x = 20 + 1 + (20 − 14) / 2 = 24, and y = 20 + 1 + (20 − 12)
-					// / 2 = 25.
-					int x = (int)((float)point.X + 1f + ((float)size.Width - sizeF.Width) / 2f);
-					int y = (int)((float)point.Y + 1f + ((float)size.Height - sizeF.Height) / 2f);
-					Point point2 = new Point(x, y);
-					// The counter overlay is scaled to the image and drawn before the text, so the
-					// digits end up on top.
-					graphics.DrawImage(new Bitmap(Resources.bouton_droit_upload_count, img.Size), new Rectangle(new Point(0, 0), img.Size));
-					graphics.DrawString(text, font, brush, point2);
+					using (SolidBrush brush = new SolidBrush(BoutonDroitUpload.BackColor))
+					using (SolidBrush brush2 = new SolidBrush(BoutonDroitUpload.ForeColor))
+					using (Bitmap count = Resources.bouton_droit_upload_count)
+					using (Bitmap overlay = new Bitmap(count, img.Size))
+					{
+						// Centres the text in a 20×20 box at (20, 20), shifted 1 px. For text
+						// measuring 14×12: x = 20 + 1 + (20 − 14) / 2 = 24, and y = 20 + 1 + (20 − 12)
+						// / 2 = 25.
+						int x = (int)((float)point.X + 1f + ((float)size.Width - sizeF.Width) / 2f);
+						int y = (int)((float)point.Y + 1f + ((float)size.Height - sizeF.Height) / 2f);
+						Point point2 = new Point(x, y);
+						// The counter overlay is scaled to the image and drawn before the text, so the
+						// digits end up on top, in the button's foreground colour.
+						graphics.DrawImage(overlay, new Rectangle(new Point(0, 0), img.Size));
+						graphics.DrawString(text, font, brush2, point2);
+					}
 				}
 				return img;
 			}

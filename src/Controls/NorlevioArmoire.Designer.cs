@@ -103,7 +103,7 @@ namespace NorleVio.Controls
             this.RadioButton_ArmoiresChoosed.Dock = System.Windows.Forms.DockStyle.Fill;
             this.RadioButton_ArmoiresChoosed.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(27)))), ((int)(((byte)(51)))), ((int)(((byte)(74)))));
             this.RadioButton_ArmoiresChoosed.Location = new System.Drawing.Point(36, 72);
-            this.RadioButton_ArmoiresSuisseChoosed.Name = "RadioButton_ArmoiresSuisseChoosed";
+            this.RadioButton_ArmoiresChoosed.Name = "RadioButton_ArmoiresChoosed";
             this.RadioButton_ArmoiresChoosed.Size = new System.Drawing.Size(374, 24);
             this.RadioButton_ArmoiresChoosed.TabIndex = 2;
             this.RadioButton_ArmoiresChoosed.TabStop = true;

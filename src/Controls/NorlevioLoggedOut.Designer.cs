@@ -10,6 +10,13 @@ namespace NorleVio.Controls
             {
                 components.Dispose();
             }
+            // The panels out of the table at that moment are not disposed with it.
+            if (disposing)
+            {
+                this.NorlevioLoginIn.Dispose();
+                this.NorlevioLoginSettings.Dispose();
+                this.NorlevioLoginArmoire.Dispose();
+            }
             base.Dispose(disposing);
         }
 

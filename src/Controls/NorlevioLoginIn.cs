@@ -29,6 +29,8 @@ namespace NorleVio.Controls
         private Label AdresseLabel;
         private Button BoutonSettings;
         private Label ErrorLabel;
+        // Translation key of the error the label shows, so that a language change keeps it.
+        private string errorKey = "NorleVio_Identification_Wrong";
         private TableLayoutPanel NorlevioTableExterne;
 
         public event EventHandler<EventArgs> eventSwitchIn;
@@ -174,9 +176,8 @@ namespace NorleVio.Controls
                 this.AdresseLabel.Text = AppComponents.I18N.GetString("NorleVio_Identification_Email");
                 this.BoutonSeRappeler.Text = AppComponents.I18N.GetString("NorleVio_Identification_Remember_Me");
                 this.BoutonConnexion.Text = AppComponents.I18N.GetString("NorleVio_Connexion");
-                // This always sets the wrong-credentials text, so an "unavailable" or "blocked"
-                // message on screen is replaced after a language change.
-                this.ErrorLabel.Text = AppComponents.I18N.GetString("NorleVio_Identification_Wrong");
+                // The error shown ("unavailable", "blocked" or wrong credentials) is kept.
+                this.ErrorLabel.Text = AppComponents.I18N.GetString(this.errorKey);
             }
         }
 
@@ -205,17 +206,17 @@ namespace NorleVio.Controls
             {
                 if (response.Result == -2)
                 {
-                    this.ErrorLabel.Text = AppComponents.I18N.GetString("NorleVio_Connecting_Unavailable");
+                    this.ErrorLabel.Text = AppComponents.I18N.GetString(this.errorKey = "NorleVio_Connecting_Unavailable");
                     this.ErrorLabel.Visible = true;
                 }
                 else if (response.Result == -3)
                 {
-                    this.ErrorLabel.Text = AppComponents.I18N.GetString("NorleVio_Account_Blocked");
+                    this.ErrorLabel.Text = AppComponents.I18N.GetString(this.errorKey = "NorleVio_Account_Blocked");
                     this.ErrorLabel.Visible = true;
                 }
                 else
                 {
-                    this.ErrorLabel.Text = AppComponents.I18N.GetString("NorleVio_Identification_Wrong");
+                    this.ErrorLabel.Text = AppComponents.I18N.GetString(this.errorKey = "NorleVio_Identification_Wrong");
                     this.ErrorLabel.Visible = true;
                 }
             }
@@ -251,7 +252,7 @@ namespace NorleVio.Controls
                     // A thrown exception shows the same "unavailable" text as Result == -2, and
                     // the method returns false.
                     log.Log(LogType.Error, err, null);
-                    this.ErrorLabel.Text = AppComponents.I18N.GetString("NorleVio_Connecting_Unavailable");
+                    this.ErrorLabel.Text = AppComponents.I18N.GetString(this.errorKey = "NorleVio_Connecting_Unavailable");
                     this.ErrorLabel.Visible = true;
                 }
                 if (connexionSucceeded)

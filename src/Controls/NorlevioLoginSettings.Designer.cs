@@ -162,7 +162,7 @@ namespace NorleVio.Controls
             // 
             // UtilisateurTextBox
             // 
-            this.UtilisateurTextBox.AccessibleRole = System.Windows.Forms.AccessibleRole.SplitButton;
+            this.UtilisateurTextBox.AccessibleRole = System.Windows.Forms.AccessibleRole.Text;
             this.UtilisateurTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.UtilisateurTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.UtilisateurTextBox.Enabled = false;

@@ -347,6 +347,7 @@ namespace NorleVio.Controls
               sectionRoot.SetValue("Dir_Name_Scrut_Default", this.CheminTextBox.Text);
             }
           }
+          dialogSurveillance.Dispose();
         }
       }
     }
