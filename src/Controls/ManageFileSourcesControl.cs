@@ -78,6 +78,12 @@ namespace NorleVio.Controls
         {
             using (AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
+                // The cleared controls are unhooked from the manager's refresh event and disposed.
+                foreach (ManageFileSourceControl control in sourcesPanel.Controls.OfType<ManageFileSourceControl>().ToList())
+                {
+                    AppComponents.FileSourcesMgr.SourceRefresh -= control.OnManagedSourceRefresh;
+                    control.Dispose();
+                }
                 sourcesPanel.Controls.Clear();
             }
         }
@@ -118,10 +124,15 @@ namespace NorleVio.Controls
                 control.SourceDeleted += OnManagedSourceDeleted;
                 AppComponents.FileSourcesMgr.SourceRefresh += control.OnManagedSourceRefresh;
                 // Once a logout has been requested, new controls are no longer placed in the
-                // panel.
+                // panel, and are unhooked and disposed.
                 if (!this.logOutRequested)
                 {
                     this.sourcesPanel.Controls.Add(control);
+                }
+                else
+                {
+                    AppComponents.FileSourcesMgr.SourceRefresh -= control.OnManagedSourceRefresh;
+                    control.Dispose();
                 }
             }
         }

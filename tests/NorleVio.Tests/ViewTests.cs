@@ -71,6 +71,19 @@ namespace NorleVio.Tests
                     Ui.Call(settings, "BoutonAnnuler_Click", settings, System.EventArgs.Empty);
                     Assert.NotNull(login.Parent);
                     Assert.Contains("\"ProxyEnable\"=\"True\"", ConfigIni);
+
+                    // Empty server and port boxes are saved too: port 0 and no proxy address, also
+                    // once read back as a start does.
+                    Ui.Call(login, "BoutonSettings_Click", login, System.EventArgs.Empty);
+                    Ui.Field<RadioButton>(settings, "ModeProxyRadioButton").Checked = true;
+                    Ui.Field<TextBox>(settings, "ProxyServerTextBox").Text = "";
+                    Ui.Field<TextBox>(settings, "ProxyPortTextBox").Text = "";
+                    Ui.Call(settings, "BoutonOK_Click", settings, System.EventArgs.Empty);
+                    Assert.NotNull(login.Parent);
+                    Assert.Contains("\"ProxyPort\"=\"0\"", ConfigIni);
+                    Assert.Null(AppComponents.ConfigMgr.WebProxy.Address);
+                    AppComponents.ConfigMgr.LoadProxyConfigFromSettings();
+                    Assert.Null(AppComponents.ConfigMgr.WebProxy.Address);
                 }
                 finally
                 {
