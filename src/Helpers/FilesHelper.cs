@@ -151,8 +151,8 @@ namespace NorleVio.Helpers
                 using (var zipFile = new ZipFile())
                 {
                     // Le fichier temporaire doit posséder le même nom que le fichier désigné pour l'archivage
-                    ZipEntry toto = zipFile.AddFile(fileName: sourceFilePath, directoryPathInArchive: "");
-                    toto.FileName = savedFileName;
+                    ZipEntry entry = zipFile.AddFile(fileName: sourceFilePath, directoryPathInArchive: "");
+                    entry.FileName = savedFileName;
 
                     zipFile.Encryption = EncryptionAlgorithm.WinZipAes256;
                     zipFile.SaveProgress += (object o, SaveProgressEventArgs args) =>
@@ -163,8 +163,8 @@ namespace NorleVio.Helpers
                         }
 
                         int percentDone = (int)((1.0 / args.TotalBytesToTransfer) * args.BytesTransferred * 100);
-                        bool? iccuaep = TransfersMgr.RaiseActiveZipProgressionChangedEvent(progressionPercentage: percentDone.ToString());
-                        if ((iccuaep.HasValue) && (iccuaep.Value == false))
+                        bool? keepZipping = TransfersMgr.RaiseActiveZipProgressionChangedEvent(progressionPercentage: percentDone.ToString());
+                        if ((keepZipping.HasValue) && (keepZipping.Value == false))
                         {
                             args.Cancel = true;
                         }
