@@ -332,14 +332,14 @@ namespace NorleVio.Helpers
             }
         }
 
-        public static void MyWritePrivateProfileString(string s1, string s2, string s3, string s4)
+        public static void MyWritePrivateProfileString(string section, string key, string value, string filePath)
         {
-            WritePrivateProfileString(lpApplicationName: s1, lpKeyName: s2, lpString: s3, lpFileName: s4);
+            WritePrivateProfileString(lpApplicationName: section, lpKeyName: key, lpString: value, lpFileName: filePath);
         }
 
-        public static void MyGetPrivateProfileString(string s1, string s2, string s3, StringBuilder sb, uint i, string s4)
+        public static void MyGetPrivateProfileString(string section, string key, string defaultValue, StringBuilder result, uint size, string filePath)
         {
-            GetPrivateProfileString(lpAppName: s1, lpKeyName: s2, lpDefault: s3, lpReturnedString: sb, nSize: i, lpFileName: s4);
+            GetPrivateProfileString(lpAppName: section, lpKeyName: key, lpDefault: defaultValue, lpReturnedString: result, nSize: size, lpFileName: filePath);
         }
 
         public static void UseDefaultDirectoryIcon(string dirPath)
@@ -353,9 +353,9 @@ namespace NorleVio.Helpers
 
                 string iconfilePath = Path.Combine(path1: dirPath, path2: "desktop.ini");
 
-                FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "IconFile", s3: null, s4: iconfilePath);
-                FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "IconIndex", s3: null, s4: iconfilePath);
-                FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "InfoTip", s3: null, s4: iconfilePath);
+                FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "IconFile", value: null, filePath: iconfilePath);
+                FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "IconIndex", value: null, filePath: iconfilePath);
+                FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "InfoTip", value: null, filePath: iconfilePath);
             }
         }
 
@@ -379,27 +379,27 @@ namespace NorleVio.Helpers
 
                     string iconPath = Path.Combine(path1: ConfigMgr.InstallDirPath, path2: "norlevio_folder.ico");
                     StringBuilder groupSB = new StringBuilder(capacity: 500);
-                    FilesHelper.MyGetPrivateProfileString(s1: ".ShellClassInfo", s2: "IconFile", s3: "", sb: groupSB, i: (uint)groupSB.Capacity, s4: iconfilePath);
+                    FilesHelper.MyGetPrivateProfileString(section: ".ShellClassInfo", key: "IconFile", defaultValue: "", result: groupSB, size: (uint)groupSB.Capacity, filePath: iconfilePath);
 
                     if (groupSB.ToString().CompareTo(strB: iconPath) != 0)
                     {
-                        FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "IconFile", s3: iconPath, s4: iconfilePath);
+                        FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "IconFile", value: iconPath, filePath: iconfilePath);
                     }
 
                     int iconIndex = 0;
                     groupSB = new StringBuilder(capacity: 500);
-                    FilesHelper.MyGetPrivateProfileString(s1: ".ShellClassInfo", s2: "IconIndex", s3: "", sb: groupSB, i: (uint)groupSB.Capacity, s4: iconfilePath);
+                    FilesHelper.MyGetPrivateProfileString(section: ".ShellClassInfo", key: "IconIndex", defaultValue: "", result: groupSB, size: (uint)groupSB.Capacity, filePath: iconfilePath);
                     if (groupSB.ToString().CompareTo(strB: iconIndex.ToString()) != 0)
                     {
-                        FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "IconIndex", s3: iconIndex.ToString(), s4: iconfilePath);
+                        FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "IconIndex", value: iconIndex.ToString(), filePath: iconfilePath);
                     }
 
                     string iconInfoTip = I18N.GetString(key: "NorleVio_Repertoire_Surveille");
                     groupSB = new StringBuilder(capacity: 500);
-                    FilesHelper.MyGetPrivateProfileString(s1: ".ShellClassInfo", s2: "InfoTip", s3: "", sb: groupSB, i: (uint)groupSB.Capacity, s4: iconfilePath);
+                    FilesHelper.MyGetPrivateProfileString(section: ".ShellClassInfo", key: "InfoTip", defaultValue: "", result: groupSB, size: (uint)groupSB.Capacity, filePath: iconfilePath);
                     if (groupSB.ToString().CompareTo(strB: iconInfoTip) != 0)
                     {
-                        FilesHelper.MyWritePrivateProfileString(s1: ".ShellClassInfo", s2: "InfoTip", s3: iconInfoTip, s4: iconfilePath);
+                        FilesHelper.MyWritePrivateProfileString(section: ".ShellClassInfo", key: "InfoTip", value: iconInfoTip, filePath: iconfilePath);
                     }
 
                     File.SetAttributes(path: iconfilePath, fileAttributes: File.GetAttributes(path: iconfilePath) | FileAttributes.Hidden | FileAttributes.System);
