@@ -201,7 +201,7 @@ namespace NorleVio.Helpers
             }
         }
 
-        public static IEnumerable<FileInfo> GetAllDescendantFilesIn(this string rootPath, bool test)
+        public static IEnumerable<FileInfo> GetAllDescendantFilesIn(this string rootPath, bool includeFiles)
         {
             FileInfo fileInfo;
             using (ILoggerInstance logger = FileSourcesManagerLogger.GetInstance(type: LogType.Info, methodBase: MethodBase.GetCurrentMethod()))
@@ -219,7 +219,7 @@ namespace NorleVio.Helpers
 
                         // alors :
                         // -> on veut récupérer tous les fichiers
-                        GetAllDescendantFilesIn(dirInfo: dirInfo, foundFiles: l_fileinfo, test: test);
+                        GetAllDescendantFilesIn(dirInfo: dirInfo, foundFiles: l_fileinfo, includeFiles: includeFiles);
 
                         // -> on veut enlever des fichiers la liste des fichiers cachés
 
@@ -314,11 +314,11 @@ namespace NorleVio.Helpers
             }
         }
 
-        private static void GetAllDescendantFilesIn(DirectoryInfo dirInfo, List<FileInfo> foundFiles, bool test)
+        private static void GetAllDescendantFilesIn(DirectoryInfo dirInfo, List<FileInfo> foundFiles, bool includeFiles)
         {
             using (ILoggerInstance logger = FileSourcesManagerLogger.GetInstance(type: LogType.Info, methodBase: MethodBase.GetCurrentMethod()))
             {
-                if (test)
+                if (includeFiles)
                 {
                     var fileInfos = dirInfo.GetFiles();
                     foundFiles.AddRange(collection: fileInfos);
@@ -327,7 +327,7 @@ namespace NorleVio.Helpers
                 foreach (var subDirInfo in dirInfo.GetDirectories())
                 {
                     logger.Log(type: LogType.Info, message: $"pour chaque sous répertoire du répertoire courant ({dirInfo.FullName})...");
-                    GetAllDescendantFilesIn(dirInfo: subDirInfo, foundFiles: foundFiles, test: test);
+                    GetAllDescendantFilesIn(dirInfo: subDirInfo, foundFiles: foundFiles, includeFiles: includeFiles);
                 }
             }
         }
