@@ -55,8 +55,7 @@ namespace NorleVio.Helpers
             XmlSerializer deserializer = new XmlSerializer(type: typeof(T));
             using (XmlReader reader = XmlReader.Create(input: new StringReader(s: xml)))
             {
-                var resultat = (T)deserializer.Deserialize(xmlReader: reader);
-                return resultat;
+                return (T)deserializer.Deserialize(xmlReader: reader);
             }
         }
 
