@@ -247,8 +247,8 @@ namespace NorleVio.Helpers
                 var encoding = Encoding.UTF8;
 
                 string key_part;
-                var new_key = type == "old";
-                if (new_key)
+                var old_key = type == "old";
+                if (old_key)
                 {
                     key_part = EncryptionKey_low;
                 }
@@ -265,7 +265,7 @@ namespace NorleVio.Helpers
                 using (MemoryStream ms = new MemoryStream())
                 {
                     byte[] vector;
-                    if (new_key)
+                    if (old_key)
                     {
                         vector = IV_low;
                     }
