@@ -130,14 +130,14 @@ namespace NorleVio.Infrastructure.Config
                 settings.exportRegistry(pathsettings);
 
                 var sousclesettings = settings.GetSubSectionNames();
-                foreach (var sondair in sousclesettings)
+                foreach (var subSectionName in sousclesettings)
                 {
                     // Only subsections whose name is longer than five characters and starts with
                     // "watch" are exported. A subsection named exactly "watch" is not.
-                    if (sondair.Length > 5 && sondair.Substring(0, 5) == "watch")
+                    if (subSectionName.Length > 5 && subSectionName.Substring(0, 5) == "watch")
                     {
-                        var pathsoussettings = Path.Combine(pathsettings, sondair);
-                        using (var s = settings.OpenSubSection(sondair, false))
+                        var pathsoussettings = Path.Combine(pathsettings, subSectionName);
+                        using (var s = settings.OpenSubSection(subSectionName, false))
                         {
                             s.exportRegistry(pathsoussettings);
                         }
