@@ -161,8 +161,7 @@ namespace NorleVio.Infrastructure.Settings
 				Regex keyValue = new Regex(@"""(?<name>.+)""=""(?<value>.*)""");
 				if (keyValue.IsMatch(chaine))
 				{
-					GroupCollection groupes = keyValue.Match(chaine).Groups;
-					return groupes;
+					return keyValue.Match(chaine).Groups;
 				}
 				return null;
 			}
@@ -173,8 +172,7 @@ namespace NorleVio.Infrastructure.Settings
 				Regex commentaire = new Regex ("(?<Commentaire>^[;|#].*)");
 				if (commentaire .IsMatch(chaine))
 				{
-                    GroupCollection groupes = commentaire.Match(chaine).Groups;
-					return groupes;
+					return commentaire.Match(chaine).Groups;
 				}
 				return null;
 			}
@@ -187,8 +185,7 @@ namespace NorleVio.Infrastructure.Settings
 				Regex section = new Regex(@"\[(?<NorleVio>[^\\]+)(\\(?<sections>[^\\]+))+\]");
 				if (section.IsMatch(chaine))
 				{
-					GroupCollection groupes = section.Match(chaine).Groups;
-					return groupes;
+					return section.Match(chaine).Groups;
 				}
 				return null;
 			}
@@ -200,14 +197,12 @@ namespace NorleVio.Infrastructure.Settings
 				Regex initial = new Regex ("\"(?<Program>[^\"]+)\"(?<Args>.*)");
 				if (initial.IsMatch(chaine))
 				{
-					GroupCollection groupes = initial.Match(chaine).Groups;
-					return groupes;
+					return initial.Match(chaine).Groups;
 				}
 				initial = new Regex ("(?<Program>[^ ]+)[ ]*(?<Args>.*)");
 				if (initial.IsMatch(chaine))
 				{
-					GroupCollection groupes = initial.Match(chaine).Groups;
-					return groupes;
+					return initial.Match(chaine).Groups;
 				}
 				return null;
 			}
@@ -244,8 +239,7 @@ namespace NorleVio.Infrastructure.Settings
                             // Only the last segment names the section, so two headers ending in
                             // the same segment share one entry, and the later one replaces the
                             // earlier.
-                            string key = captures[captures.Count - 1].Value;
-                            section_name = key;
+                            section_name = captures[captures.Count - 1].Value;
                             config_ini_content[section_name] = new Dictionary<string, string>();
                         }
                         GroupCollection groupes2;
