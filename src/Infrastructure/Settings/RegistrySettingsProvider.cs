@@ -45,8 +45,7 @@ namespace NorleVio.Infrastructure.Settings
                     foreach (string valueName in _registryKey.GetValueNames())
                     {
                         string valueData = this.GetValue(valueName);
-                        var str = string.Format(XmlLine, SecurityElement.Escape(valueName), SecurityElement.Escape(valueData));
-                        writer.WriteLine(str);
+                        writer.WriteLine(string.Format(XmlLine, SecurityElement.Escape(valueName), SecurityElement.Escape(valueData)));
                     }
                     writer.WriteLine("</values>");
                 }
