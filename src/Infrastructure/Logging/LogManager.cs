@@ -125,10 +125,10 @@ namespace NorleVio.Infrastructure.Logging
 
             // The flag is set only after the first pass, so the "Inner Exception:" header goes
             // before the second and later entries only.
-            bool first = false;
+            bool inner = false;
             while (ex != null)
             {
-                if (first)
+                if (inner)
                 {
                     sb.AppendLine().AppendLine().Append("Inner Exception:");
                 }
@@ -136,7 +136,7 @@ namespace NorleVio.Infrastructure.Logging
                 sb.AppendLine("StackTrace:");
                 sb.AppendLine(ex.StackTrace);
                 ex = ex.InnerException;
-                first = true;
+                inner = true;
             }
             LogMessage(domain, type, functionName, sb.ToString());
         }
