@@ -37,8 +37,7 @@ namespace NorleVio.Helpers
                 return null;
             }
             WshShell shell = new WshShell();
-            IWshShortcut shrt = (IWshShortcut)shell.CreateShortcut(PathName: filePath);
-            return shrt;
+            return (IWshShortcut)shell.CreateShortcut(PathName: filePath);
         }
 
         public static void SetShortcutIcon(IWshShortcut shrt, string iconName)
