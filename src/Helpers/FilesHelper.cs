@@ -319,8 +319,7 @@ namespace NorleVio.Helpers
             {
                 if (includeFiles)
                 {
-                    var fileInfos = dirInfo.GetFiles();
-                    foundFiles.AddRange(collection: fileInfos);
+                    foundFiles.AddRange(collection: dirInfo.GetFiles());
                 }
 
                 foreach (var subDirInfo in dirInfo.GetDirectories())
