@@ -903,28 +903,28 @@ namespace NorleVio
                 var endTime = DateTime.Now;
                 logger.Log(LogType.Warning, string.Format("temps création du zip (milliseconds) {0}", (endTime - startTime).TotalMilliseconds.ToString()));
 
-                webservices toto = new webservices();
+                webservices response = new webservices();
                 if (result_zip == 0)
                 {
                     transferData.OriginalFile.Base64 = SecurityHelper.ComputeBase64FromFile(zipFilePath);
                     transferData.OriginalFile.Hash = SecurityHelper.ComputeSHA3256HashFromFile(zipFilePath);
 
                     logger.Log(LogType.Warning, string.Format("fichier '{0}' zippé dans '{1}'.", fileName, zipFileName));
-                    toto.Result = 0;
-                    return toto;
+                    response.Result = 0;
+                    return response;
                 }
                 else
                 {
-                    toto.Result = result_zip;
+                    response.Result = result_zip;
                     if (result_zip == -3)
                     {
-                        toto.Error_Msg = AppComponents.I18N.GetString("NorleVio_Transfert_Zip_Cancelled").Replace("[file]", transferData.OriginalFile.Name);
+                        response.Error_Msg = AppComponents.I18N.GetString("NorleVio_Transfert_Zip_Cancelled").Replace("[file]", transferData.OriginalFile.Name);
                     }
                     else
                     {
-                        toto.Error_Msg = AppComponents.I18N.GetString("NorleVio_Transfert_Zip_Error").Replace("[file]", transferData.OriginalFile.Name);
+                        response.Error_Msg = AppComponents.I18N.GetString("NorleVio_Transfert_Zip_Error").Replace("[file]", transferData.OriginalFile.Name);
                     }
-                    return toto;
+                    return response;
                 }
             }
         }
