@@ -1032,10 +1032,10 @@ namespace NorleVio
 
                             // Only file-level index values are read back. The source-level
                             // "indexation_infos" written under "transfert_infos" is not read here.
-                            var rootElements = backupFileInfosElement.Element("indexation_infos");
-                            if (rootElements.Element("indexation_info") != null)
+                            var indexationInfosElement = backupFileInfosElement.Element("indexation_infos");
+                            if (indexationInfosElement.Element("indexation_info") != null)
                             {
-                                transferData.OriginalFile.IndexValues.AddRange(ReadIndexValuesFromXmlElement(rootElements));
+                                transferData.OriginalFile.IndexValues.AddRange(ReadIndexValuesFromXmlElement(indexationInfosElement));
                             }
 
                         }
