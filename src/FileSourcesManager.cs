@@ -1020,8 +1020,7 @@ namespace NorleVio
                 // A local source counts as in step only when a server source with the same folder
                 // and Id also agrees on archive, collection, user id and user, and the folder's
                 // desktop.ini still holds the same Id.
-                var i = this._sources_from_server.Where(s => s.FolderPath == source.FolderPath);
-                foreach (FileSource s in i)
+                foreach (FileSource s in this._sources_from_server.Where(s => s.FolderPath == source.FolderPath))
                 {
                     if (s.Id == source.Id)
                     {
