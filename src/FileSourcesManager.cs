@@ -708,11 +708,11 @@ namespace NorleVio
         {
             using (var logger = AppComponents.FileSourcesManagerLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
-                var currentMaxIndex = this._sources.Where(s => s.Type == newSource.Type).Select(s => s.Index).ToArray();
+                var currentIndexes = this._sources.Where(s => s.Type == newSource.Type).Select(s => s.Index).ToArray();
                 // The new index is one past the highest index of this type, or 0 when there is
                 // none; with indexes 0, 1, 2 the new source gets 3, which keeps the numbering
                 // contiguous for Load.
-                newSource.Index = !currentMaxIndex.Any() ? 0 : currentMaxIndex.Max()+1;
+                newSource.Index = !currentIndexes.Any() ? 0 : currentIndexes.Max()+1;
                 logger.Log(LogType.Info, $"l'index de la nouvelle source est fixé à {newSource.Index}.");
 
                 // A folder bound to another source is refused before the server is asked to
