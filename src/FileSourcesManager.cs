@@ -717,8 +717,8 @@ namespace NorleVio
 
                 // A folder bound to another source is refused before the server is asked to
                 // create the source, so a refusal leaves no source there.
-                var tests = newSource.Type == FileSourceType.Watch && newSource.TestConflictCreation();
-                if (tests && !force)
+                var inConflict = newSource.Type == FileSourceType.Watch && newSource.TestConflictCreation();
+                if (inConflict && !force)
                 {
                     var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Double").Replace("[chemin]", newSource.FolderPath);
 
@@ -734,7 +734,7 @@ namespace NorleVio
 
                 if (newSource.Type == FileSourceType.Watch)
                 {
-                    if (tests)
+                    if (inConflict)
                     {
                         var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Overwrite").Replace("[chemin]", newSource.FolderPath);
                         logger.Log(LogType.Info, $"erreur à la création du répertoire scruté : {error}");
