@@ -148,8 +148,8 @@ namespace NorleVio
             // Reads Id_Source from the [.ShellClassInfo] section of the folder's desktop.ini, with
             // an empty string as default when the file or key is absent; values longer than the
             // 500-character buffer are cut short.
-            global::System.Text.StringBuilder lpReturnedString = new global::System.Text.StringBuilder(500);
-            global::NorleVio.Helpers.FilesHelper.MyGetPrivateProfileString(".ShellClassInfo", "Id_Source", "", lpReturnedString, global::System.Convert.ToUInt32(lpReturnedString.Capacity), global::System.IO.Path.Combine(this.FolderPath, "desktop.ini"));
+            StringBuilder lpReturnedString = new StringBuilder(500);
+            FilesHelper.MyGetPrivateProfileString(".ShellClassInfo", "Id_Source", "", lpReturnedString, Convert.ToUInt32(lpReturnedString.Capacity), System.IO.Path.Combine(this.FolderPath, "desktop.ini"));
             string oldSourceId = lpReturnedString.ToString();
 
             directory_conflict = false;
@@ -170,8 +170,8 @@ namespace NorleVio
         public bool TestConflictUtilisation()
         {
 
-            global::System.Text.StringBuilder lpReturnedString = new global::System.Text.StringBuilder(500);
-            global::NorleVio.Helpers.FilesHelper.MyGetPrivateProfileString(".ShellClassInfo", "Id_Source", "", lpReturnedString, global::System.Convert.ToUInt32(lpReturnedString.Capacity), global::System.IO.Path.Combine(this.FolderPath, "desktop.ini"));
+            StringBuilder lpReturnedString = new StringBuilder(500);
+            FilesHelper.MyGetPrivateProfileString(".ShellClassInfo", "Id_Source", "", lpReturnedString, Convert.ToUInt32(lpReturnedString.Capacity), System.IO.Path.Combine(this.FolderPath, "desktop.ini"));
             // Unlike creation, an empty or missing Id_Source counts as a conflict whenever Id is
             // not the empty string.
             return (lpReturnedString.ToString() != this.Id);
