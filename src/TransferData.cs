@@ -98,9 +98,9 @@ namespace NorleVio
                 ArchiveClientUrl = source.ArchiveClientUrl;
                 ArchiveCollectionId = source.ArchiveCollectionId;
                 IndexValues = new List<TransferDataIndexValue>();
-                foreach(FileSourceIndexValue ski in source.IndexValues)
+                foreach(FileSourceIndexValue sourceIndexValue in source.IndexValues)
                 {
-                    IndexValues.Add(new TransferDataIndexValue(ski));
+                    IndexValues.Add(new TransferDataIndexValue(sourceIndexValue));
                 }
             }
         }
@@ -116,14 +116,14 @@ namespace NorleVio
 
             public TransferDataIndexValue() { }
 
-            public TransferDataIndexValue(FileSourceIndexValue ski)
+            public TransferDataIndexValue(FileSourceIndexValue sourceIndexValue)
             {
-                Id = ski.Id;
-                Label = ski.Label;
-                State = ski.State;
-                Type = ski.Type;
-                Value = ski.Value;
-                ValueId = ski.ValueId;
+                Id = sourceIndexValue.Id;
+                Label = sourceIndexValue.Label;
+                State = sourceIndexValue.State;
+                Type = sourceIndexValue.Type;
+                Value = sourceIndexValue.Value;
+                ValueId = sourceIndexValue.ValueId;
             }
 
             public string GetDisplayValue()
