@@ -179,7 +179,7 @@ namespace NorleVio
         /// <param name="waitForCompleteStart">whether to wait until every agent has started</param>
         public static void StartAgents(bool waitForCompleteStart)
         {
-            using (var saLogger = MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
+            using (var logger = MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
             {
                 var events = new List<ManualResetEvent>();
                 // Starts are requested on all agents first, then awaited, so they start in
@@ -201,7 +201,7 @@ namespace NorleVio
         /// <param name="waitForCompleteStop">whether to wait until every agent has stopped</param>
         public static void StopAgents(bool waitForCompleteStop)
         {
-            using (var soLogger = MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
+            using (var logger = MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
             {
                 var events = new List<ManualResetEvent>();
                 // Stop requests are sent to all agents before any wait, so they stop in parallel.

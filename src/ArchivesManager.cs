@@ -30,7 +30,7 @@ namespace NorleVio
         /// </summary>
         public ArchivesManager()
         {
-            using (var nrLogger = AppComponents.MainLogger.GetInstance(LogType.Info, "ArchivesList.new()"))
+            using (var logger = AppComponents.MainLogger.GetInstance(LogType.Info, "ArchivesList.new()"))
             {
                 _archives = new Dictionary<string, Archive>();
                 IsLoaded = false;
@@ -80,7 +80,7 @@ namespace NorleVio
         /// <param name="password">the typed-in password to identify with</param>
         public void Load(string user, string password)
         {
-            using (var adLogger = AppComponents.MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
+            using (var logger = AppComponents.MainLogger.GetInstance(LogType.Warning, MethodInfo.GetCurrentMethod()))
             {
                 // Cleared before the server call, so a failed sign-in leaves the manager empty and
                 // not loaded rather than holding the previous user's archives.
@@ -121,11 +121,11 @@ namespace NorleVio
                 {
                     // Identification and XML failures are logged and swallowed, leaving IsLoaded
                     // false; any other exception propagates to the caller.
-                    adLogger.Log(LogType.Warning, ex);
+                    logger.Log(LogType.Warning, ex);
                 }
                 catch (XmlException ex)
                 {
-                    adLogger.Log(LogType.Warning, ex);
+                    logger.Log(LogType.Warning, ex);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace NorleVio
         /// </summary>
         protected virtual void CircleOfLife()
         {
-            using (var cblLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
+            using (var logger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
                 // Reached from Starting; setting Running then signalling releases StartRunning
                 // waiters. A StopRunning that came first, while still Starting, stands.
@@ -96,7 +96,7 @@ namespace NorleVio
                     {
                         // Work failures are logged and the loop keeps running; only Stopping ends
                         // it.
-                        cblLogger.Log(LogType.Error, ex);
+                        logger.Log(LogType.Error, ex);
                     }
                     var startSleep = DateTime.UtcNow;
                     var timeSlept = new TimeSpan();
@@ -151,7 +151,7 @@ namespace NorleVio
         /// that is carried to the 'Set' state when the agent has really stopped </returns>
         public ManualResetEvent StartRunning()
         {
-            using (var stLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
+            using (var logger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
                 lock (_statusLock)
                 {
@@ -195,7 +195,7 @@ namespace NorleVio
         /// </returns>
         public ManualResetEvent StopRunning()
         {
-            using (var stLogger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
+            using (var logger = AppComponents.MainLogger.GetInstance(LogType.Info, MethodInfo.GetCurrentMethod()))
             {
                 lock (_statusLock)
                 {
