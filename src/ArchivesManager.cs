@@ -26,7 +26,7 @@ namespace NorleVio
         public bool IsLoaded { get; private set; }
 
         /// <summary>
-        /// Initializes a new ArchivesList instance ready to be used
+        /// Initializes a new ArchivesManager instance ready to be used
         /// </summary>
         public ArchivesManager()
         {
