@@ -96,22 +96,22 @@ namespace NorleVio.Controls
                 var dataGridView = (DataGridView)sender;
 
                 var newColumn = dataGridView.Columns[e.ColumnIndex];
-                var sortOrder = dataGridView.SortedColumn;
+                var oldColumn = dataGridView.SortedColumn;
 
                 ListSortDirection direction;
 
-                if (sortOrder != null)
+                if (oldColumn != null)
                 {
                     // A second click on a column already ascending flips it to descending. Any
                     // other click sorts ascending and clears the glyph on the previous column.
-                    if ((sortOrder == newColumn) && (dataGridView.SortOrder == SortOrder.Ascending))
+                    if ((oldColumn == newColumn) && (dataGridView.SortOrder == SortOrder.Ascending))
                     {
                         direction = ListSortDirection.Descending;
                     }
                     else
                     {
                         direction = ListSortDirection.Ascending;
-                        sortOrder.HeaderCell.SortGlyphDirection = SortOrder.None;
+                        oldColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
                     }
                 }
                 else
