@@ -407,7 +407,7 @@ namespace NorleVio.Controls
                     {
                         //sauvegarde le transfer
 
-                        TransferData td = ((TransfersManager)AppComponents.TransfersMgr).GetTransfer(transferIdToRemove);
+                        TransferData td = AppComponents.TransfersMgr.GetTransfer(transferIdToRemove);
 
                         // Falls back to the active transfer when GetTransfer has no entry for this
                         // id.
