@@ -436,8 +436,8 @@ namespace NorleVio.Controls
 						// Centres the text in a 20×20 box at (20, 20), shifted 1 px. For text
 						// measuring 14×12: x = 20 + 1 + (20 − 14) / 2 = 24, and y = 20 + 1 + (20 − 12)
 						// / 2 = 25.
-						int x = (int)((float)point.X + 1f + ((float)size.Width - sizeF.Width) / 2f);
-						int y = (int)((float)point.Y + 1f + ((float)size.Height - sizeF.Height) / 2f);
+						int x = (int)(point.X + 1f + (size.Width - sizeF.Width) / 2f);
+						int y = (int)(point.Y + 1f + (size.Height - sizeF.Height) / 2f);
 						Point point2 = new Point(x, y);
 						// The counter overlay is scaled to the image and drawn before the text, so the
 						// digits end up on top, in the button's foreground colour.
