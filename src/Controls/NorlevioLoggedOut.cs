@@ -25,7 +25,7 @@ namespace NorleVio.Controls
             using (var _log = AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
                 if (eventSwitchIn != null)
-                    eventSwitchIn((object)this, null);
+                    eventSwitchIn(this, null);
             }
         }
         public void eventSwitchOutMethod(object sender, EventArgs e)
@@ -120,7 +120,7 @@ namespace NorleVio.Controls
         /// </summary>
         public void ReHashTextMethod(object sender, EventArgs e)
         {
-            if (eventReHashText != null) eventReHashText((object)this, null);
+            if (eventReHashText != null) eventReHashText(this, null);
         }
 
         /// <summary>
