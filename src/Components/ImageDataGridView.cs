@@ -67,16 +67,16 @@ namespace NorleVio.Components
             var f2 = graphics.MeasureString(text_help2, font);
 
             // help1, the 34 px icon and help2 are centred as one line. For example, Width 607 and
-            // swing 300 give a left edge of 153.
-            int swing = (int)(f1.Width + 34 + f2.Width);
+            // a line width of 300 give a left edge of 153.
+            int lineWidth = (int)(f1.Width + 34 + f2.Width);
 
             int h = (Height * 3) / 5;
 
-            graphics.DrawString(text_help1, font, brush, new Point((int)(Width - swing) / 2, h - (int)f1.Height / 2));
+            graphics.DrawString(text_help1, font, brush, new Point((int)(Width - lineWidth) / 2, h - (int)f1.Height / 2));
             // The 34x30 icon starts at h - 15, so it is vertically centred on h, like the two
             // texts.
-            graphics.DrawImage(Resources.settingsmsg, (int)(Width - swing) / 2 + (int)f1.Width, h - 15, 34, 30);
-            graphics.DrawString(text_help2, font, brush, new Point((int)(Width - swing) / 2 + (int)f1.Width + 34, h - (int)f2.Height / 2));
+            graphics.DrawImage(Resources.settingsmsg, (int)(Width - lineWidth) / 2 + (int)f1.Width, h - 15, 34, 30);
+            graphics.DrawString(text_help2, font, brush, new Point((int)(Width - lineWidth) / 2 + (int)f1.Width + 34, h - (int)f2.Height / 2));
             var f3 = graphics.MeasureString(text_help3, font);
             // help3 is centred 30 px below the help line.
             graphics.DrawString(text_help3, font, brush, new Point((Width - (int)f3.Width) / 2, h + 30 - (int)f3.Height / 2));
