@@ -58,7 +58,7 @@ namespace NorleVio.Components
 
             SizeF s = graphics.MeasureString(text_content, font);
             // text_content is centred horizontally at one fifth of the height.
-            graphics.DrawString(text_content, font, brush, new Point((Width - (int)s.Width) / 2, (int)(Height / 5)));
+            graphics.DrawString(text_content, font, brush, new Point((Width - (int)s.Width) / 2, Height / 5));
 
             font.Dispose();
             font = new Font("Arial", 10, FontStyle.Bold);
@@ -72,11 +72,11 @@ namespace NorleVio.Components
 
             int h = (Height * 3) / 5;
 
-            graphics.DrawString(text_help1, font, brush, new Point((int)(Width - lineWidth) / 2, h - (int)f1.Height / 2));
+            graphics.DrawString(text_help1, font, brush, new Point((Width - lineWidth) / 2, h - (int)f1.Height / 2));
             // The 34x30 icon starts at h - 15, so it is vertically centred on h, like the two
             // texts.
-            graphics.DrawImage(Resources.settingsmsg, (int)(Width - lineWidth) / 2 + (int)f1.Width, h - 15, 34, 30);
-            graphics.DrawString(text_help2, font, brush, new Point((int)(Width - lineWidth) / 2 + (int)f1.Width + 34, h - (int)f2.Height / 2));
+            graphics.DrawImage(Resources.settingsmsg, (Width - lineWidth) / 2 + (int)f1.Width, h - 15, 34, 30);
+            graphics.DrawString(text_help2, font, brush, new Point((Width - lineWidth) / 2 + (int)f1.Width + 34, h - (int)f2.Height / 2));
             var f3 = graphics.MeasureString(text_help3, font);
             // help3 is centred 30 px below the help line.
             graphics.DrawString(text_help3, font, brush, new Point((Width - (int)f3.Width) / 2, h + 30 - (int)f3.Height / 2));
