@@ -107,12 +107,12 @@ namespace NorleVio
                         {
                             // Maps the x offset onto 0..100 of the image, e.g. x=50 in a 200 wide
                             // bar gives 25.
-                            int imgWidth = (int)(x * 100 / maxWidth);
+                            int imageX = (int)(x * 100 / maxWidth);
                             // Stops once the next 8 pixel slice would pass the percentage.
-                            if (imgWidth + 8 > barValue)
+                            if (imageX + 8 > barValue)
                                 break;
                             Rectangle destRect = new Rectangle(cellBounds.X + x + (int)textSize.Width, cellBounds.Y + 2, 8, cellBounds.Height - 4);
-                            Rectangle srcRect = new Rectangle(imgWidth, 0, 8, 10);
+                            Rectangle srcRect = new Rectangle(imageX, 0, 8, 10);
                             using (Bitmap progression = Resources.progression)
                                 g.DrawImage(progression, destRect, srcRect, GraphicsUnit.Pixel);
                         }
