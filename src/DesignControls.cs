@@ -26,7 +26,7 @@ namespace NorleVio
             var lines = Text.Split(new char[] {'\n', '\r'}, StringSplitOptions.RemoveEmptyEntries);
 
             // More lines start higher: one line starts at 65, three at 55, each 10 pixels apart.
-            var lineSpacing = 70 - 5 * lines.Length;
+            var lineTop = 70 - 5 * lines.Length;
             using (var f = new Font(@"Arial", 8F, FontStyle.Bold))
             using (var b = new SolidBrush(Color.FromArgb(11, 121, 171)))
             {
@@ -34,8 +34,8 @@ namespace NorleVio
                 {
                     var stringSize = g.MeasureString(s, f);
                     // Each line is centred horizontally on its own measured width.
-                    g.DrawString(s, f, b, new Point((int)((ClientRectangle.Width - stringSize.Width) / 2), lineSpacing));
-                    lineSpacing += 10;
+                    g.DrawString(s, f, b, new Point((int)((ClientRectangle.Width - stringSize.Width) / 2), lineTop));
+                    lineTop += 10;
                 }
             }
         }
