@@ -44,8 +44,7 @@ namespace NorleVio.Controls
             }
             using (ILoggerInstance logger = AppComponents.GuiLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
-                const string addText = "NorleVio_Ajouter_Repertoire";
-                string addChaine = AppComponents.I18N.GetString(addText);
+                string addChaine = AppComponents.I18N.GetString("NorleVio_Ajouter_Repertoire");
                 addSourceBtn.Text = addChaine;
                 ToolTips.SetToolTip(addSourceBtn, addChaine);
             }

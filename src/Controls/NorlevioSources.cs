@@ -209,8 +209,7 @@ namespace NorleVio.Controls
                 var sourceRow = _sourcesRows.FirstOrDefault(ti => ti.source == source);
                 if (sourceRow is null)
                 {
-                    var newRow = new SourceRow(source);
-                    _sourcesRows.Add(newRow);
+                    _sourcesRows.Add(new SourceRow(source));
                 }
                 else
                 {

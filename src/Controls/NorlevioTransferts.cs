@@ -322,8 +322,7 @@ namespace NorleVio.Controls
                     }
                 }
 
-                TransferRow transferRow = new TransferRow(transferData);
-                _transferRows.Add(transferRow);
+                _transferRows.Add(new TransferRow(transferData));
             }
         }
 
