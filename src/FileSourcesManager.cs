@@ -708,17 +708,17 @@ namespace NorleVio
         {
             using (var logger = AppComponents.FileSourcesManagerLogger.GetInstance(LogType.Info, MethodBase.GetCurrentMethod()))
             {
-                var currentMaxIndex = this._sources.Where(s => s.Type == newSource.Type).Select(s => s.Index).ToArray();
+                var currentIndexes = this._sources.Where(s => s.Type == newSource.Type).Select(s => s.Index).ToArray();
                 // The new index is one past the highest index of this type, or 0 when there is
                 // none; with indexes 0, 1, 2 the new source gets 3, which keeps the numbering
                 // contiguous for Load.
-                newSource.Index = !currentMaxIndex.Any() ? 0 : currentMaxIndex.Max()+1;
+                newSource.Index = !currentIndexes.Any() ? 0 : currentIndexes.Max()+1;
                 logger.Log(LogType.Info, $"l'index de la nouvelle source est fixé à {newSource.Index}.");
 
                 // A folder bound to another source is refused before the server is asked to
                 // create the source, so a refusal leaves no source there.
-                var tests = newSource.Type == FileSourceType.Watch && newSource.TestConflictCreation();
-                if (tests && !force)
+                var inConflict = newSource.Type == FileSourceType.Watch && newSource.TestConflictCreation();
+                if (inConflict && !force)
                 {
                     var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Double").Replace("[chemin]", newSource.FolderPath);
 
@@ -734,7 +734,7 @@ namespace NorleVio
 
                 if (newSource.Type == FileSourceType.Watch)
                 {
-                    if (tests)
+                    if (inConflict)
                     {
                         var error = AppComponents.I18N.GetString("NorleVio_Chemin_Surveillance_Overwrite").Replace("[chemin]", newSource.FolderPath);
                         logger.Log(LogType.Info, $"erreur à la création du répertoire scruté : {error}");
@@ -1020,8 +1020,7 @@ namespace NorleVio
                 // A local source counts as in step only when a server source with the same folder
                 // and Id also agrees on archive, collection, user id and user, and the folder's
                 // desktop.ini still holds the same Id.
-                var i = this._sources_from_server.Where(s => s.FolderPath == source.FolderPath);
-                foreach (FileSource s in i)
+                foreach (FileSource s in this._sources_from_server.Where(s => s.FolderPath == source.FolderPath))
                 {
                     if (s.Id == source.Id)
                     {

@@ -322,8 +322,7 @@ namespace NorleVio.Controls
                     }
                 }
 
-                TransferRow transferRow = new TransferRow(transferData);
-                _transferRows.Add(transferRow);
+                _transferRows.Add(new TransferRow(transferData));
             }
         }
 
@@ -407,7 +406,7 @@ namespace NorleVio.Controls
                     {
                         //sauvegarde le transfer
 
-                        TransferData td = ((TransfersManager)AppComponents.TransfersMgr).GetTransfer(transferIdToRemove);
+                        TransferData td = AppComponents.TransfersMgr.GetTransfer(transferIdToRemove);
 
                         // Falls back to the active transfer when GetTransfer has no entry for this
                         // id.
