@@ -100,30 +100,32 @@ namespace NorleVio.Controls
         /// </summary>
         private void NorlevioLoginIn_Load(object sender, EventArgs e)
         {
-            var graphlistctx = new List<ToolStripMenuItem>();
-            graphlistctx.Add(this.MenuItemFrancais);
-            graphlistctx.Add(this.MenuItemEnglish);
-            graphlistctx.Add(this.MenuItemItalian);
-            graphlistctx.Add(this.MenuItemAllemand);
-            graphlistctx.Add(this.MenuItemSpanish);
-            graphlistctx.Add(this.MenuItemCatalan);
+            var languageMenuItems = new List<ToolStripMenuItem>();
+            languageMenuItems.Add(this.MenuItemFrancais);
+            languageMenuItems.Add(this.MenuItemEnglish);
+            languageMenuItems.Add(this.MenuItemItalian);
+            languageMenuItems.Add(this.MenuItemAllemand);
+            languageMenuItems.Add(this.MenuItemSpanish);
+            languageMenuItems.Add(this.MenuItemCatalan);
 
-            // If the settings cannot be read, the exception is swallowed and l stays empty.
-            var l = "";
+            // If the settings cannot be read, the exception is swallowed and savedLanguage stays
+            // empty.
+            var savedLanguage = "";
             try
             {
                 using (var section = AppComponents.SettingsProvider.OpenRootSection())
                 {
-                    l = section.TryGetValue("Lang", "");
+                    savedLanguage = section.TryGetValue("Lang", "");
                 }
             }
             catch (Exception)
             {
             }
-            // When no item's AccessibleName equals l, the flag keeps its designer image (French).
-            foreach (ToolStripMenuItem itemCtx in graphlistctx)
+            // When no item's AccessibleName equals savedLanguage, the flag keeps its designer image
+            // (French).
+            foreach (ToolStripMenuItem itemCtx in languageMenuItems)
             {
-                if (itemCtx.AccessibleName == l)
+                if (itemCtx.AccessibleName == savedLanguage)
                 {
                     this.Drapeau.BackgroundImage = itemCtx.Image;
                 }

@@ -65,16 +65,16 @@ namespace NorleVio.Controls
                 {
                     return;
                 }
-                var eltDisplaye = (SourceRow)this.NorlevioDataGridView.Rows[e.RowIndex].DataBoundItem;
+                var displayedRow = (SourceRow)this.NorlevioDataGridView.Rows[e.RowIndex].DataBoundItem;
                 // Column 0 is ColumnChemin and column 1 is ColumnEspace, following the designer's
                 // order. The tooltip shows the full text that Fill sizing may cut off.
                 if (e.ColumnIndex == 0)
                 {
-                    this.NorlevioDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = eltDisplaye.Chemin;
+                    this.NorlevioDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = displayedRow.Chemin;
                 }
                 if (e.ColumnIndex == 1)
                 {
-                    this.NorlevioDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = eltDisplaye.Espace;
+                    this.NorlevioDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = displayedRow.Espace;
                 }
             }
 		}
